@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AnimationEvents : MonoBehaviour 
+{
+    public GameObject target;
+
+    public void DisableObject()
+    {
+        target.SetActive(false);
+    }
+}

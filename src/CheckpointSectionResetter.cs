@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// Restores object states only when its own checkpoint is the current one.
+/// </summary>
+public class CheckpointSectionResetter : MonoBehaviour, ResettableForCheckpoint {
+	public Checkpoint checkPoint;
+	public GameObject[] enablees;
+	public GameObject[] disablees;
+
+	public void ResetForCheckpoint() {
+		if (Checkpoint.currentCheckpoint != checkPoint) {
+			return;
+		}
+
+		for (int i = 0; i < enablees.Length;i++) {
+			enablees[i].SetActive(true);
+		}
+		for (int i = 0; i < disablees.Length;i++) {
+			disablees[i].SetActive(false);
+		}
+	}
+}

@@ -1,0 +1,2 @@
+using UnityEngine;using System.Collections;public class CoreGuardAnimationEvents : MonoBehaviour{public CoreGuard coreGuard;
+}

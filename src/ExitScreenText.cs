@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ExitScreenText : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

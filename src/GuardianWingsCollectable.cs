@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GuardianWingsCollectable : PowerUpCollectable {
+	void Update() {
+		if(!powerUp) powerUp = Levitation.Instance;
+	}
+}

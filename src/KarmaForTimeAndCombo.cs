@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class KarmaForTimeAndCombo : MonoBehaviour {
+
+	public TextMesh timeKarmaText;
+	public TextMesh comboKarmaText;
+	
+	void Start () {
+	
+	}
+	
+	void FixedUpdate () {
+	
+	}
+}

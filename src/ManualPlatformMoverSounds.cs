@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class ManualPlatformMoverSounds : PlatformMoverSounds {
+		public PlatformMover platformMover;
+
+		/// <summary>
+		/// Reads its motion from an assigned PlatformMover rather than one on this object.
+		/// </summary>
+		protected override void GetMotion () {
+				motion = platformMover.motion;
+		}
+
+		[Signal]
+		void Disable () {
+				enabled = false;
+		}
+
+		[Signal]
+		void Enable () {
+				enabled = true;
+		}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MoveQuad : MonoBehaviour {
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PlayEventAtStart : MonoBehaviour {
+		public string eventName;
+
+		/// <summary>
+		/// Plays the event once, attached to this object.
+		/// </summary>
+		void Start () {
+				SoundManager.PlayParentedSound(eventName, gameObject);
+		}
+}

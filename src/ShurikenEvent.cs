@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ShurikenEvent : MonoBehaviour {
+	
+	public ExitScreen exitScreen;
+	
+	public void ShootShuriken(){
+	}
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component that adds no behaviour of its own.
+/// </summary>
+public class SlimeHandPipeCollider : MonoBehaviour {
+
+}

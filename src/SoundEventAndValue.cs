@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class SoundEventAndValue {
+		public string soundEvent;
+		public float value;
+}

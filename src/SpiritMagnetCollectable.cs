@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SpiritMagnetCollectable : PowerUpCollectable {
+	void Update () {
+		if(!powerUp) powerUp = SpiritMagnet.Instance;
+	}
+}

@@ -1,0 +1,9 @@
+namespace VoxelBusters.NativePlugins.Demo
+{
+	/// <summary>
+	/// Empty; all behavior comes from NPDisabledFeatureDemo.
+	/// </summary>
+	public class NetworkConnectivityDemo : NPDisabledFeatureDemo
+	{
+	}
+}
