@@ -1,5 +1,4 @@
 using UnityEngine;
-using Signals;
 
 /// <summary>
 /// Launches fish along its right axis; a wasted fish can trigger connected spawners.

@@ -53,7 +53,7 @@ public class FloorDetector : MonoBehaviour
         if (!registerRotatingPlatforms || !other.transform.parent)
             return;
 
-        RotatingPlatform rotatingPlatform = other.transform.parent.GetComponent<RotatingPlatform>();
+        Roller rotatingPlatform = other.transform.parent.GetComponent<Roller>();
 
         if (rotatingPlatform)
             transform.parent.GetComponent<Mover>().EnterRotatingPlatform(rotatingPlatform.GetComponent<Roller>());

@@ -30,7 +30,7 @@ public class GrantedKarmaText : MonoBehaviour {
 		animationSpeed=maxKarma/animationTime;
 		
 		// Karma is added in full at once; the counter only animates how it is shown.
-		KarmaManager.AddKarma((int)maxKarma);
+		DataManager.AddKarma((int)maxKarma);
 		
 		SoundManager.PlayParentedSound(appearSound, gameObject);
 		

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Manager;
 
 /// <summary>
 /// Pause overlay; it detaches itself from its parent on wake so it is not moved or disabled along

@@ -32,7 +32,7 @@ public class KarmaHUD : MonoBehaviour
 		textMesh = GetComponent<TextMesh> ();
 		startAlpha = textMesh.color.a;
 		SetAlpha (0);
-		karma = KarmaManager.Karma;
+		karma = DataManager.GetKarma();
 		targetKarma = karma;
 		textMesh.text = karma.ToString ();
 	}

@@ -15,7 +15,7 @@ public class KarmaText : MonoBehaviour {
 		textMesh=GetComponent<TextMesh>();
 		
 		// Starts equal so nothing animates until GrantKarma raises the target.
-		maxKarma = KarmaManager.Karma;
+		maxKarma = DataManager.GetKarma();
 		currentKarma = maxKarma;
 		
 		RefreshText();
@@ -34,14 +34,14 @@ public class KarmaText : MonoBehaviour {
 	
 	public void GrantKarma(int amount){
 		// The target is read before adding the amount, so it ends on the new total.
-		maxKarma=KarmaManager.Karma+amount;
-		KarmaManager.AddKarma(amount);
+		maxKarma=DataManager.GetKarma()+amount;
+		DataManager.AddKarma(amount);
 		
 		animationSpeed=amount/animationTime;
 	
 	}
 	
 	void RefreshText(){
-		textMesh.text=(KarmaManager.Karma).ToString();
+		textMesh.text=(DataManager.GetKarma()).ToString();
 	}
 }

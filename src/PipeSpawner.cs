@@ -1,5 +1,4 @@
 using UnityEngine;
-using Signals;
 
 public class PipeSpawner : AnimatorSpawner 
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mode7;
 using Holoville.HOTween;
 
 public class Roller : ActiveWhenNinjaIsClose

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Signals;
 
 /// <summary>
 /// Plays while something stays in the trigger and stops once stays stop arriving for disableDelay

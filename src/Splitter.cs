@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Mode7;
 
 public class Splitter : MonoBehaviour
 {
