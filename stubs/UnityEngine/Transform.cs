@@ -113,6 +113,8 @@ namespace UnityEngine {
 			return t;
 		}
 
+		public Transform FindChild(string name) => Find(name);
+
 		public bool IsChildOf(Transform other) {
 			for (Transform t = this; t != null; t = t.parentValue) if (t == other) return true;
 			return false;
