@@ -46,6 +46,25 @@ namespace UnityEngine {
 
 		internal Component AttachSuspended(Type type) => Attach(type);
 
+		/// <summary>As Unity's serializer leaves a script: no serialized string, array, list or
+		/// serializable class field is null.</summary>
+		static void InitSerialized(object target, int depth) {
+			if (depth > 7) return;
+			for (Type t = target.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+					if (f.IsNotSerialized || f.IsInitOnly || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.GetValue(target) != null) continue;
+					Type ft = f.FieldType;
+					if (ft == typeof(string)) f.SetValue(target, "");
+					else if (ft.IsArray) f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(target, Activator.CreateInstance(ft));
+					else if (ft.IsClass && ft.IsSerializable && !ft.IsAbstract && !typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null) {
+						object value = Activator.CreateInstance(ft);
+						if (ft.Assembly != typeof(GameObject).Assembly) InitSerialized(value, depth + 1);
+						f.SetValue(target, value);
+					}
+				}
+		}
+
 		public bool activeSelf => activeSelfValue;
 		public bool activeInHierarchy => activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		internal bool InScene => !isAsset && !suspended && !destroyed;
@@ -68,6 +87,7 @@ namespace UnityEngine {
 				return rect;
 			}
 			Component c = Attach(componentType);
+			InitSerialized(c, 0);
 			if (c is MonoBehaviour b) EngineHost.AddBehaviour(b);
 			EngineHost.Refresh(this, c);
 			return c;

@@ -76,6 +76,7 @@ namespace UnityEngine {
 			if (rotation.HasValue) clone.transform.rotation = rotation.Value;
 			foreach (GameObject go in clone.transform.Hierarchy().Select(t => t.gameObject)) {
 				go.isAsset = false;
+				go.suspended = false;
 				EngineHost.Register(go);
 			}
 			EngineHost.Refresh(clone);
@@ -97,7 +98,7 @@ namespace UnityEngine {
 			return go;
 		}
 
-		static bool IsEngineType(Type t) => t.Assembly == typeof(Object).Assembly;
+		static bool IsEngineType(Type t) => t.Assembly == typeof(Object).Assembly && t.Namespace != null && t.Namespace.StartsWith("UnityEngine");
 
 		static void CopyFields(object from, object to, Dictionary<Object, Object> map) {
 			for (Type t = from.GetType(); t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
