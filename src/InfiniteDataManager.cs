@@ -7,18 +7,6 @@ using System;
 /// </summary>
 public static class InfiniteDataManager 
 {
-	// Thresholds and achievement names for the Report calls; each is reported once, on the exact
-	// count, as DataManager does.
-	private static int killsForSlayer = 1000;
-	private static string slayerAchievement = "SLAYER";
-	private static int powerUpsForCollector = 100;
-	private static string powerUpAchievement = "POWER_HUNGRY";
-	private static int[] runScores = {100, 500, 1000};
-	private static string[] runScoreAchievements = {"SCORE_100", "SCORE_500", "SCORE_1000"};
-
-	// The last registered run, read by ReportRunAchievements; not saved.
-	private static int lastRunScore;
-
 	private static string MoneyKey() {
 		return "Money";
 	}
@@ -228,8 +216,6 @@ public static class InfiniteDataManager
 	/// old record and returns false.
 	/// </summary>
 	public static bool RegisterScore(string worldName, int score) {
-		lastRunScore = score;
-
 		if(score <= GetHighScore(worldName))
 			return false;
 
@@ -238,13 +224,9 @@ public static class InfiniteDataManager
 	}
 
 	/// <summary>
-	/// Reports the score achievements reached by the last registered run.
+	/// The endless mode names no achievement of its own, so a finished run has none to report.
 	/// </summary>
 	public static void ReportRunAchievements() {
-		for(int i = 0; i < runScores.Length; i++) {
-			if(lastRunScore >= runScores[i])
-				AchievementGateway.ReportProgress(runScoreAchievements[i], 100);
-		}
 	}
 
 	public static int GetKills(string worldName) {
@@ -383,10 +365,7 @@ public static class InfiniteDataManager
 	/// </summary>
 	public static void ReportEnemyKill(string enemyName) {
 		AddInt(EnemyKillsKey(enemyName), 1);
-		int total = AddInt(TotalEnemyKillsKey(), 1);
-
-		if(total == killsForSlayer)
-			AchievementGateway.ReportProgress(slayerAchievement, 100);
+		AddInt(TotalEnemyKillsKey(), 1);
 	}
 
 	/// <summary>
@@ -394,11 +373,8 @@ public static class InfiniteDataManager
 	/// </summary>
 	public static void ReportPowerUpCollect(string powerUpName) {
 		AddInt(PowerUpCollectsKey(powerUpName), 1);
-		int total = AddInt(TotalPowerUpCollectsKey(), 1);
+		AddInt(TotalPowerUpCollectsKey(), 1);
 
 		InfiniteAnalyticsManager.RegisterGameTimeEvent(powerUpName + " collected");
-
-		if(total == powerUpsForCollector)
-			AchievementGateway.ReportProgress(powerUpAchievement, 100);
 	}
 }
