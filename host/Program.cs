@@ -10,7 +10,7 @@ public static class Program {
 	/// <summary>The build settings: the boot scene, the story levels by build index, then the other scenes the code names.</summary>
 	static readonly string[] Scenes = new[] { "Start" }
 		.Concat(Enumerable.Range(1, 24).Select(i => "Level " + i))
-		.Concat(new[] { "Map", "Main Menu", "Tutorial", "Forest", "Sewer", "Halloween", "Level Selection" }).ToArray();
+		.Concat(new[] { "Map", "Main Menu", "Tutorial", "Forest", "Sewer", "Halloween", "Forest Challenge", "Sewer Challenge", "Level Selection" }).ToArray();
 
 	public static int Main() {
 		EngineHost.RegisterScenes(Scenes);

@@ -32,8 +32,7 @@ public class GameCenterLeaderboardGateway : LeaderboardGateway
 	public override void RequestLeaderboard (string leaderboardId, int entryCount, LeaderboardGateway.LeaderboardRequestCallBack callback)
 	{
 		var myLeaderboard = Social.CreateLeaderboard ();
-		// Uses the ID as given, without GetRealLeaderboardID, unlike reporting and showing.
-		myLeaderboard.id = leaderboardId;
+		myLeaderboard.id = GetRealLeaderboardID(leaderboardId);
 
 		// The callback is fired with the leaderboard scores.
         myLeaderboard.LoadScores(success =>

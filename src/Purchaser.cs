@@ -5,7 +5,7 @@ using System;
 // Deriving the Purchaser class from IStoreListener enables it to receive messages from Unity Purchasing.
 public class Purchaser : MonoBehaviour, IStoreListener {
     public static bool PurchasingInputLockOn { get; private set; } = false;
-    static public bool AdsRemoved => true;
+    static public bool AdsRemoved => adsRemoved;
     static public bool InitializingDone { get; private set; } = false;
 
     private static bool adsRemoved = false;

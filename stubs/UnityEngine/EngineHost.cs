@@ -59,7 +59,7 @@ namespace UnityEngine {
 			if (root.suspended || root.isAsset) return;
 			foreach (Transform t in root.transform.Hierarchy().ToList()) {
 				GameObject go = t.gameObject;
-				var list = only != null ? new List<Component> { only } : go.components.ToList();
+				var list = only != null ? (go == root ? new List<Component> { only } : new List<Component>()) : go.components.ToList();
 				foreach (MonoBehaviour b in list.OfType<MonoBehaviour>()) {
 					if (b.destroyed || go.destroyed) continue;
 					if (!b.awoken && go.activeInHierarchy) {
@@ -154,7 +154,7 @@ namespace UnityEngine {
 
 		static void CallOnLive(string name, Func<MonoBehaviour, bool> filter = null) {
 			foreach (MonoBehaviour b in behaviours.ToList())
-				if (b.live && !b.destroyed && (filter == null || filter(b))) Call(b, name, null);
+				if (b.live && b.started && !b.destroyed && (filter == null || filter(b))) Call(b, name, null);
 		}
 
 		// --- frames ---
@@ -273,7 +273,7 @@ namespace UnityEngine {
 				if (!more) { if (c.stack.Count > 0) c.stack.Pop(); continue; }
 				object y = top.Current;
 				if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
-				c.waitingOn = y;
+				c.waitingOn = y is YieldInstruction ? y : null; // any other value (yield return 0) waits one frame, as in Unity
 				if (y is WaitForSeconds w) c.resumeAt = time + w.seconds;
 				return;
 			}

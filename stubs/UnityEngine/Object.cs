@@ -78,6 +78,7 @@ namespace UnityEngine {
 				go.isAsset = false;
 				go.suspended = false;
 				EngineHost.Register(go);
+				foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>()) EngineHost.AddBehaviour(b);
 			}
 			EngineHost.Refresh(clone);
 			return map[original];

@@ -7,7 +7,11 @@ namespace VoxelBusters.NativePlugins {
 
 namespace VoxelBusters.NativePlugins.Internal {
 	public class Sharing {
+		// For tests: the sheet last shown.
+		public ShareSheet LastShown { get; private set; }
+
 		public void ShowView(ShareSheet shareSheet, Action<eShareResult> onCompletion) {
+			LastShown = shareSheet;
 			if (onCompletion != null) onCompletion(eShareResult.CLOSED);
 		}
 	}

@@ -6,8 +6,10 @@ using UnityEngine.SocialPlatforms;
 namespace UnityEngine {
 	public static class Social {
 		static readonly LocalUser user = new LocalUser();
-		// Per leaderboard id, each user's best (highest) score.
+		// Per leaderboard id, each user's best score: the highest, or the lowest on a board set to rank low to high.
 		static readonly Dictionary<string, Dictionary<string, long>> scores = new Dictionary<string, Dictionary<string, long>>();
+		// For tests: the boards set up in the service (not in code) to rank low to high, such as times.
+		public static readonly HashSet<string> LowToHighBoards = new HashSet<string>();
 		static readonly Dictionary<string, double> progress = new Dictionary<string, double>();
 
 		// What the platform UI was asked to show: "achievements", "leaderboard" or "leaderboard <id>".
@@ -29,6 +31,7 @@ namespace UnityEngine {
 			scores.Clear();
 			progress.Clear();
 			ShownUI.Clear();
+			LowToHighBoards.Clear();
 		}
 
 		public static void ReportScore(long score, string board, Action<bool> callback) {
@@ -37,7 +40,7 @@ namespace UnityEngine {
 				Dictionary<string, long> entries;
 				if (!scores.TryGetValue(board, out entries)) scores[board] = entries = new Dictionary<string, long>();
 				long best;
-				if (!entries.TryGetValue(user.id, out best) || score > best) entries[user.id] = score;
+				if (!entries.TryGetValue(user.id, out best) || (LowToHighBoards.Contains(board) ? score < best : score > best)) entries[user.id] = score;
 			}
 			if (callback != null) callback(ok);
 		}
@@ -71,13 +74,13 @@ namespace UnityEngine {
 			ShownUI.Add("leaderboard");
 		}
 
-		// A leaderboard's scores, highest first, ranked from 1.
+		// A leaderboard's scores, best first (highest, or lowest on a low-to-high board), ranked from 1.
 		internal static IScore[] Ranked(string board) {
 			List<IScore> ranked = new List<IScore>();
 			Dictionary<string, long> entries;
 			if (board == null || !scores.TryGetValue(board, out entries)) return ranked.ToArray();
 			foreach (KeyValuePair<string, long> entry in entries) ranked.Add(new Score(board, entry.Key, entry.Value, 0));
-			ranked.Sort((a, b) => b.value.CompareTo(a.value));
+			ranked.Sort((a, b) => LowToHighBoards.Contains(board) ? a.value.CompareTo(b.value) : b.value.CompareTo(a.value));
 			for (int i = 0; i < ranked.Count; i++) ((Score)ranked[i]).rank = i + 1;
 			return ranked.ToArray();
 		}
