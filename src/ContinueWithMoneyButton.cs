@@ -68,8 +68,7 @@ public class ContinueWithMoneyButton : MonoBehaviour
 
 	public void Enable()
 	{
-		// Always shows the first cost, even if costIndex has moved past it.
-		costText.text = costs[0].ToString();
+		costText.text = costs[costIndex].ToString();
 	
 		spirit.color = Color.white;
 		spiritGlow.color = Color.white;

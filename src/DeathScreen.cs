@@ -30,6 +30,8 @@ public class DeathScreen : MonoBehaviour
         // The scene must contain an object tagged "Level Generator" holding a LevelGenerator, or
         // this throws on start.
         levelGenerator = GameObject.FindGameObjectWithTag("Level Generator").GetComponent<LevelGenerator>();
+        // Spawning stays locked from the previous run's death screen until a new run starts.
+        Spawner.UnlockSpawning();
         continueRectTransform = continueScreenAnimator.GetComponent<RectTransform>();
     }
 

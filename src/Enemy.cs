@@ -166,9 +166,11 @@ public abstract class Enemy : Poolable {
 			Invoke("ResetForPool", poolDelay);
 		}
 
-		// Score progresses only when the kill grants spirits and this enemy grants score.
-		if (grantSpirits && grantScore) {
-			Camera.main.GetComponent<InfiniteScoreManager>().Progress();
+		// Score progresses only when the kill grants spirits and this enemy grants score, on a
+		// camera that keeps an endless score.
+		InfiniteScoreManager infiniteScore = Camera.main.GetComponent<InfiniteScoreManager>();
+		if (grantSpirits && grantScore && infiniteScore) {
+			infiniteScore.Progress();
 		}
 		// Disabling the component stops its update callbacks, but Invoke timers still fire.
 		enabled = false;

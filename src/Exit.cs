@@ -58,6 +58,9 @@ public class Exit : MonoBehaviour {
 	
 	
 	void OnTriggerEnter2D(Collider2D other){
+		// Only the hero opens the exit; his detectors and other bodies pass by.
+		if(!other.GetComponent<Ninja>())return;
+		
 		// Disabled first so a second contact cannot run the exit sequence again.
 		GetComponent<Collider2D>().enabled=false;
 		SoundManager.PlayParentedSound(vortexSoundStop, gameObject);
@@ -72,8 +75,6 @@ public class Exit : MonoBehaviour {
 		
 		SoundManager.MuteLevelSounds();
 		
-		// Assumes the only thing able to touch the exit is the hero; any other collider leaves
-		// ninja null.
 		ninja = other.GetComponent<Ninja>();
 		
 		exitHole.gameObject.SetActive(true);

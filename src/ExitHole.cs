@@ -47,7 +47,7 @@ public class ExitHole : MonoBehaviour {
 		if(motion.Off || (motion.MotionDirection == CurveTicker.Direction.backward && motion.MotionTime==0)){
 			
 			// if challenge mode is on, delay time reset through the game over sequence
-			if(deathScreen.ChallengeModeOn){
+			if(deathScreen && deathScreen.ChallengeModeOn){
 				SpriteRenderer renderer = GetComponent<SpriteRenderer>();
 				// Raised 300 sorting orders so the hole and its children draw over the game-over
 				// screen.

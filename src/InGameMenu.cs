@@ -98,6 +98,7 @@ public class InGameMenu : MonoBehaviour
 
 	public void ReturnToMap ()
 	{
+		ResetForLevelChange ();
 		LoadingScreen.instance.ActivateToMap ();
 	}
 
@@ -115,12 +116,14 @@ public class InGameMenu : MonoBehaviour
 	public void ToggleSounds ()
 	{
 		SoundManager.ToggleSounds ();
+		InfiniteDataManager.ToggleSFXMute ();
 		RefreshButtons ();
 	}
 
 	public void ToggleMusic ()
 	{
 		SoundManager.ToggleMusic ();
+		InfiniteDataManager.ToggleMusicMute ();
 		RefreshButtons ();
 	}
 	
@@ -144,6 +147,7 @@ public class InGameMenu : MonoBehaviour
 
 	public void RestartLevel ()
 	{
+		ResetForLevelChange ();
 		Manager.GameManager.FastRestart (true);
 	}
 }

@@ -336,8 +336,16 @@ public static class InfiniteDataManager
 		SetInt(AdsRemovedKey(), 1);
 	}
 
+	public static bool IsMusicMuted() {
+		return GetInt(MusicMutedKey(), 0) == 1;
+	}
+
+	public static bool IsSFXMuted() {
+		return GetInt(EffectsMutedKey(), 0) == 1;
+	}
+
 	/// <summary>
-	/// Flips the saved flag; SoundManager keeps the live mute state.
+	/// Flips the saved flag; SoundManager keeps the live mute state and restores the saved one.
 	/// </summary>
 	public static void ToggleMusicMute() {
 		SetInt(MusicMutedKey(), GetInt(MusicMutedKey(), 0) == 1 ? 0 : 1);

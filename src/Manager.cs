@@ -49,8 +49,7 @@ public class Manager : MonoBehaviour
 	}
 
 	public void RestartLevelFromMenu() {
-		restartedFromMenu = true;
-		FastRestart();
+		FastRestart(true);
 	}
 
 	public void FastRestart() {

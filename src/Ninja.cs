@@ -139,7 +139,12 @@ public class Ninja : MonoBehaviour
         mover.Stop();
         SoundManager.PlaySound(deathSound);
         inputManager.NinjaDeath();
-        Camera.main.GetComponent<DeathScreen>().Activate();
+        // An endless run opens its death screen; a story level restarts through its Manager.
+        DeathScreen deathScreen = Camera.main.GetComponent<DeathScreen>();
+        if (deathScreen)
+            deathScreen.Activate();
+        else
+            Manager.GameManager.DeathRestart();
         ToggleDeathComponents(false);
 
         if (split)
@@ -286,7 +291,11 @@ public class Ninja : MonoBehaviour
 
     public void ReceiveSpirit(int karmaWorth)
     {
-        Camera.main.GetComponent<InfiniteScoreManager>().GainMoney(karmaWorth);
+        // A story level's ScoreManager keeps the karma for the exit; an endless run banks it as money.
+        if (scoreManager)
+            scoreManager.GainKarma(karmaWorth);
+        else
+            Camera.main.GetComponent<InfiniteScoreManager>().GainMoney(karmaWorth);
         glowAnimator.Play("Glow", -1, 0f);
     }
 

@@ -39,9 +39,14 @@ public class SoundManager: MonoBehaviour
 			if(levelSoundsTransform)
 				levelSoundsGroup = levelSoundsTransform.GetComponent<GroupComponent>();
 		}
-		// The mute flag is static, so a muted state carries over into the next scene's manager.
+		// The mute flag is static, so a muted state carries over into the next scene's manager;
+		// the saved mutes are restored as well.
+		if( InfiniteDataManager.IsSFXMuted() )
+			soundMuted = true;
 		if( soundMuted )
 			MuteSFX();
+		if(musicGroup && InfiniteDataManager.IsMusicMuted())
+			musicGroup.Mute = true;
 		if(levelSoundsGroup)
 			levelSoundsGroup.Mute = false;
 		// Sounds posted while locked are replayed after 0.2 s, giving the new scene's objects time

@@ -53,7 +53,7 @@ public class TimeText : MonoBehaviour {
 		timeTextBuilder.Append(minutes.ToString());
 		timeTextBuilder.Append(":");
 		if(preciseTime<10)timeTextBuilder.Append("0");
-		string preTime = preciseTime.ToString();
+		string preTime = preciseTime.ToString("G15");
 		timeTextBuilder.Append(preTime);
 		
 		// Zeros are padded from the string length, e.g. 5 adds ".00", and 5.5 adds "0".

@@ -219,8 +219,8 @@ namespace UnityEngine {
 			foreach (InvokeEntry i in invokes.OrderBy(i => i.time).ToList()) {
 				if (i.time > time || !invokes.Contains(i)) continue;
 				if (i.repeat > 0) i.time += i.repeat; else invokes.Remove(i);
+				// As in Unity, an Invoke still comes on a deactivated object (coroutines stop, Invokes don't).
 				if (i.target.destroyed) { invokes.Remove(i); continue; }
-				if (!i.target.gameObject.activeInHierarchy) continue;
 				if (!Call(i.target, i.method, null))
 					Debug.LogError("Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called.");
 			}

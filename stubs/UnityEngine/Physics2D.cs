@@ -64,6 +64,11 @@ namespace UnityEngine {
 		/// <summary>Half the shape's size in its own space, before the transform's scale.</summary>
 		internal virtual Vector2 LocalExtents => Vector2.zero;
 
+		/// <summary>A shape scaled or sized to nothing is not made, as Box2D makes none: it touches and is hit by nothing.</summary>
+		internal bool HasShape {
+			get { Vector3 s = transform.lossyScale; Vector2 e = LocalExtents; return e.x * s.x != 0 && e.y * s.y != 0; }
+		}
+
 		public Bounds bounds {
 			get {
 				Vector3 s = transform.lossyScale;
@@ -111,7 +116,7 @@ namespace UnityEngine {
 		public Vector2 point { get; internal set; }
 		public Vector2 normal { get; internal set; }
 		public float distance { get; internal set; }
-		public Transform transform => collider != null ? collider.transform : null;
+		public Transform transform => rigidbody != null ? rigidbody.transform : collider != null ? collider.transform : null;
 		public Rigidbody2D rigidbody => collider != null ? collider.attachedRigidbody : null;
 		public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
 	}
@@ -130,7 +135,7 @@ namespace UnityEngine {
 
 		internal static IEnumerable<Collider2D> Colliders() =>
 			EngineHost.SceneObjects().Where(g => g.activeInHierarchy)
-				.SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.enabled && !c.destroyed).ToList();
+				.SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.enabled && !c.destroyed && c.HasShape).ToList();
 
 		internal static void Forget(Component c) {
 			if (c is Collider2D col) foreach (var key in contacts.Keys.Where(k => k.Item1 == col || k.Item2 == col).ToList()) contacts.Remove(key);

@@ -80,6 +80,9 @@ namespace UnityEngine {
 				if (Vector3.Dot(from, to) >= 0) return identity;
 				axis = Vector3.Cross(from, Vector3.right);
 				if (axis.sqrMagnitude < 1e-10f) axis = Vector3.Cross(from, Vector3.up);
+				// As Unity turns opposite vectors: half round the axis square to from and that one,
+				// so right to left turns about y and keeps up.
+				axis = Vector3.Cross(axis, from);
 			}
 			return AngleAxis(angle, axis);
 		}

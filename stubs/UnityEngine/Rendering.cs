@@ -100,7 +100,9 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		public AudioClip clip { get; set; }
-		public float volume { get; set; } = 1;
+		float volumeValue = 1;
+		// Kept between 0 and 1, as Unity clamps it.
+		public float volume { get { return volumeValue; } set { volumeValue = Mathf.Clamp01(value); } }
 		public float pitch { get; set; } = 1;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }

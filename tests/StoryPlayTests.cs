@@ -1,0 +1,198 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Story level play: moving by taps, combat, damage and checkpoints, mechanisms (jobs 3 to 6).</summary>
+public class StoryPlayTests : GameTest {
+	[Fact]
+	public void HoldingBesideTheNinjaWalksItThereTheCameraFollowsAndATapOnAnEnemyAttacksIt() {
+		StoryPlayLevel level = StoryPlayLevel.Load();
+		Ninja ninja = level.ninja;
+		float startX = ninja.transform.position.x;
+
+		level.Hold(ninja.transform.position + Vector3.right * 3, 0.5f);
+		float walkedTo = ninja.transform.position.x;
+		Assert.InRange(walkedTo - startX, 2f, 3f);
+		Assert.True(ninja.transform.right.x > 0);
+		EngineHost.Seconds(0.5f);
+		Assert.Equal(walkedTo, ninja.transform.position.x, 2);
+		Assert.Equal(walkedTo, level.camera.transform.position.x, 2);
+
+		Enemy slime = level.spawner.Spawns[0];
+		level.Tap(slime.transform.position);
+		Assert.True(ninja.GoingForAttack);
+		Assert.Equal(Enemy.HealthState.beingAttacked, slime.StateOfHealth);
+		EngineHost.Seconds(0.5f);
+		Assert.True(ninja.transform.right.x < 0);
+		Assert.InRange(ninja.transform.position.x - slime.transform.position.x, 0f, 1f);
+		Assert.True(slime.Dying);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void AnAttackedEnemyDiesSplitsAndItsSpiritsAndALevelSpiritBringKarmaAndTheComboCounts() {
+		StoryPlayLevel level = StoryPlayLevel.Load();
+		level.WalkTo(1);
+		level.Run(1);
+		Assert.False(level.collectable.gameObject.activeSelf);
+		Assert.Equal(14, level.score.CollectedKarma);
+
+		Enemy slime = level.spawner.Spawns[0];
+		BodyPart top = slime.splitToPieces.bodyParts[0];
+		level.Tap(slime.transform.position);
+		level.Run(1);
+		Assert.True(slime.Dead);
+		Assert.False(slime.gameObject.activeSelf);
+		Assert.Null(top.transform.parent);
+		level.Run(1.5f);
+		Assert.Equal(14 + 2 * 14, level.score.CollectedKarma);
+		Assert.Equal(1, Field<int>(level.score, "longestCombo"));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void SpikesKillTheNinjaWhoAfterTheDelayStandsAtTheCheckpointWithTheLevelReset() {
+		PlatformMover door = null;
+		Lever lever = null;
+		Key key = null;
+		StoryPlayLevel level = StoryPlayLevel.Load(l => {
+			door = l.AddDoor(9);
+			lever = l.AddLever(5.5f, new[] { StoryPlayLevel.Signal(door, "Open") }, new[] { StoryPlayLevel.Signal(door, "Close") });
+			key = l.AddKey(4.5f);
+			l.AddSpikes(7);
+		});
+		Vector3 keyStart = key.transform.position;
+		level.WalkTo(5);
+		Assert.Equal(key, Key.CarriedKey);
+		level.WalkTo(8);
+		Assert.True(level.ninja.Dead);
+		Assert.Equal(level.checkpoint, Checkpoint.currentCheckpoint);
+		Assert.False(lever.ActivatingLeft);
+		Assert.Null(level.ninjaHead.transform.parent);
+		Assert.Equal(1, PlayerPrefs.GetInt(DataManager.DeathsKey()));
+
+		level.Run(2.5f);
+		Assert.False(level.ninja.Dead);
+		Assert.Equal(3f, level.ninja.transform.position.x, 2);
+		Assert.True(lever.ActivatingLeft);
+		Assert.Equal(keyStart, key.transform.position);
+		Assert.Null(Key.CarriedKey);
+		Assert.NotNull(level.ninjaHead.transform.parent);
+		level.WalkTo(2);
+		Assert.Equal(2f, level.ninja.transform.position.x, 0);
+		Assert.Same(level, StoryPlayLevel.Current);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ALeverOpensItsDoorAlongTheCurveAndClosesItAndAKeyOpensItsGate() {
+		PlatformMover door = null;
+		Lever lever = null;
+		Key key = null;
+		KeyGate gate = null;
+		StoryPlayLevel level = StoryPlayLevel.Load(l => {
+			door = l.AddDoor(8);
+			lever = l.AddLever(5.5f, new[] { StoryPlayLevel.Signal(door, "Open") }, new[] { StoryPlayLevel.Signal(door, "Close") });
+			key = l.AddKey(10);
+			gate = l.AddGate(12.5f);
+		});
+		float closedY = door.transform.position.y;
+		level.WalkTo(4.5f);
+		Assert.False(lever.ActivatingLeft);
+		level.Run(0.4f);
+		Assert.InRange(door.transform.position.y - closedY, 1.1f, 1.8f);
+		level.WalkTo(7.2f);
+		level.Run(0.5f);
+		Assert.Equal(closedY + 3, door.transform.position.y, 2);
+
+		level.WalkTo(11);
+		Assert.Equal(key, Key.CarriedKey);
+		level.WalkTo(11.8f);
+		level.Run(1.5f);
+		Assert.False(key.gameObject.activeSelf);
+		Assert.False(gate.GetComponent<Collider2D>().enabled);
+		Assert.Equal(2.5f + 1 + 2, gate.platformMoverTop.transform.position.y, 2);
+		Assert.Equal(1, PlayerPrefs.GetInt(DataManager.KeysKey()));
+
+		level.WalkTo(4);
+		level.Run(1.2f);
+		Assert.True(lever.ActivatingLeft);
+		Assert.Equal(closedY, door.transform.position.y, 2);
+		Assert.Equal(2, PlayerPrefs.GetInt(DataManager.LeversKey()));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ALaserSwitchedOffByItsLeverLetsTheNinjaPassAndAProjectileKillsIt() {
+		Laser laser = null;
+		ShootFromAnimation turret = null;
+		StoryPlayLevel level = StoryPlayLevel.Load(l => {
+			laser = l.AddLaser(4.5f);
+			l.AddLever(2, new[] { StoryPlayLevel.Signal(laser, "Disable") }, new Signal[0]);
+			turret = l.AddTurret(12);
+		});
+		level.WalkTo(6.5f);
+		Assert.False(level.ninja.Dead);
+
+		// Turned towards the turret, so the shot meets the ninja's body before its detectors.
+		level.WalkTo(6);
+		Transform shot = turret.Shoot();
+		level.Run(1);
+		Assert.True(level.ninja.Dead);
+		Assert.Equal(shot.position.x, level.ninja.deathSpot.transform.position.x, 1);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void WithNoCheckpointTakenADeathReloadsTheLevel() {
+		StoryPlayLevel level = StoryPlayLevel.Load(l => l.AddSpikes(2), withCheckpoint: false);
+		level.WalkTo(3);
+		Assert.True(level.ninja.Dead);
+
+		level.Run(2.5f);
+		StoryPlayLevel reloaded = StoryPlayLevel.Current;
+		Assert.NotSame(level, reloaded);
+		Assert.False(level.ninja);
+		Assert.Equal("Level 1", Application.loadedLevelName);
+		Assert.False(reloaded.ninja.Dead);
+		Assert.Equal(0f, reloaded.ninja.transform.position.x, 1);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void RestartFromTheMenuReloadsTheLevelEvenPastACheckpoint() {
+		StoryPlayLevel level = StoryPlayLevel.Load();
+		level.WalkTo(4);
+		Assert.Equal(level.checkpoint, Checkpoint.currentCheckpoint);
+
+		level.manager.RestartLevelFromMenu();
+		level.Run(0.5f);
+		Assert.NotSame(level, StoryPlayLevel.Current);
+		Assert.Equal(0f, StoryPlayLevel.Current.ninja.transform.position.x, 1);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ASpawnerTakesSlimesFromThePoolAndAKilledSlimeGoesBackToIt() {
+		StoryPlayLevel level = StoryPlayLevel.Load();
+		Enemy slime = level.spawner.Spawns[0];
+		Assert.Equal("Slime", slime.transform.parent.name);
+		level.Tap(slime.transform.position);
+		level.Run(1);
+		Assert.Empty(level.spawner.Spawns);
+		level.WalkTo(-2);
+
+		level.Run(3);
+		Enemy next = level.spawner.Spawns[0];
+		Assert.NotSame(slime, next);
+		Assert.True(next.gameObject.activeSelf);
+		level.Run(1);
+		Assert.True(slime.ReadyForPull);
+		Assert.False(slime.gameObject.activeSelf);
+		Assert.Equal(slime.splitToPieces.transform, slime.splitToPieces.bodyParts[0].transform.parent);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	static T Field<T>(object target, string name) {
+		return (T)target.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
+	}
+}
