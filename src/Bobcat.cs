@@ -302,7 +302,7 @@ public class Bobcat : MonoBehaviour
 		if (IsMode(Mode.CoolOff))
 		{
 			ActivateGarriza();
-			coolOffTimer = new Timer(coolOffTime);
+			coolOffTimer = new Timer(coolOffTime, false);
 			
 			return;
 		}

@@ -21,7 +21,7 @@ void HandleWheels() {if (wheelsSound) {return;}wheelsSound = Instantiate(wheelsS
 /// is stopped once RotationSoundLegal holds.
 /// </summary>
 void HandleCannonRotation(){float speed = bobcat.PreviousRotationSpeed;if (cannonRotationSound) {if (RotationSoundLegal){KillCannonRotationSound();return;}cannonRotationSound.GetComponent<AudioSource>().pitch = cannonStartPitch + (speed * cannonRotationEffect);}
-else if (RotationSoundLegal) {cannonRotationSound = Instantiate(cannonRotationSoundPrefab, transform.position, cannonRotationSoundPrefab.rotation) as Transform;cannonRotationSound.parent = transform;}}
+else if (!RotationSoundLegal) {cannonRotationSound = Instantiate(cannonRotationSoundPrefab, transform.position, cannonRotationSoundPrefab.rotation) as Transform;cannonRotationSound.parent = transform;}}
 /// <summary>
 /// True while rotation speed is at or below speedForShuttingRotationSound, 0.05 by default.
 /// </summary>

@@ -17,6 +17,10 @@ public class HeatSeeker : BasicProjectile {
 	private bool chasing;
 	private float introRotation;
 
+	void Awake() {
+		introRotation = introRotationSpeed;
+	}
+
 	void Start() {
 		ninja = GameObject.FindGameObjectWithTag("Player").GetComponent<Ninja>();
 	}
@@ -75,7 +79,7 @@ public class HeatSeeker : BasicProjectile {
 		enabled = true;
 		// Pooled missiles start each launch in the intro phase again.
 		chasing = false;
-		introRotation = introRotationSpeed;
+		introRotationSpeed = introRotation;
 		base.WakeUp();
 	}
 	

@@ -166,9 +166,6 @@ public class SlimeHandSpawner : Spawner
 	void Deactivate()
 	{
 		activated = false;
-		// A spawner deactivated while holding a spawn removes itself from the shared count here.
-		if (!NoSpawns)
-			spawnCount--;
 	}
 	
 	public void ActivatePipeDeathForSpawn()
