@@ -17,24 +17,7 @@ public class DieByAlpha : MonoBehaviour
 
 	void FixedUpdate ()
 	{
-		float alphaStep = fadeSpeed * Time.fixedDeltaTime;
-		bool visible = false;
-
-		for (int i = 0; i < spriteRenderers.Length; i++)
-		{
-			SpriteRenderer spriteRenderer = spriteRenderers[i];
-			if (!spriteRenderer)
-				continue;
-
-			Color color = spriteRenderer.color;
-			float alpha = Mathf.Max(color.a - alphaStep, 0f);
-			spriteRenderer.color = new Color(color.r, color.g, color.b, alpha);
-
-			if (alpha > 0f)
-				visible = true;
-		}
-
-		if (!visible)
+		if (!Helpers.FadeSprites(spriteRenderers, fadeSpeed * Time.fixedDeltaTime))
 			Destroy(gameObject);
 	}
 }

@@ -179,4 +179,26 @@ public static class Helpers
 	{
 		builder.Length = 0;
 	}
+
+	/// <summary>
+	/// Lowers the alpha of each sprite by alphaStep, not below 0; true while any is still visible.
+	/// </summary>
+	public static bool FadeSprites(SpriteRenderer[] sprites, float alphaStep)
+	{
+		bool visible = false;
+		for (int i = 0; i < sprites.Length; i++)
+		{
+			SpriteRenderer sprite = sprites[i];
+			if (!sprite)
+				continue;
+
+			Color color = sprite.color;
+			float alpha = Mathf.Max(color.a - alphaStep, 0f);
+			sprite.color = new Color(color.r, color.g, color.b, alpha);
+
+			if (alpha > 0f)
+				visible = true;
+		}
+		return visible;
+	}
 }

@@ -12,27 +12,7 @@ public class MassFader : MonoBehaviour
 
 	void FixedUpdate ()
 	{
-		if (!fading)
-			return;
-
-		float alphaStep = fadeSpeed * Time.fixedDeltaTime;
-		bool visible = false;
-
-		for (int i = 0; i < targets.Length; i++)
-		{
-			SpriteRenderer target = targets[i];
-			if (!target)
-				continue;
-
-			Color color = target.color;
-			float alpha = Mathf.Max(color.a - alphaStep, 0f);
-			target.color = new Color(color.r, color.g, color.b, alpha);
-
-			if (alpha > 0f)
-				visible = true;
-		}
-
-		if (!visible)
+		if (fading && !Helpers.FadeSprites(targets, fadeSpeed * Time.fixedDeltaTime))
 			fading = false;
 	}
 

@@ -391,7 +391,6 @@ static class BossScene {
 	/// others waiting for the level's signal) raising a pooled slime hand (arm with spikes, wall sensor, intro scale)
 	/// from under the floor below the ninja; a ceiling the hands turn back at; the outro with the roof and the key.</summary>
 	public static SlimeMonster SlimeLevel(float[] pipeXs) {
-		Spawner.UnlockSpawning(); // as a game starts: no endless death screen (another test's) has locked spawning
 		GameObject.Find("Floor").AddComponent<SlimeHandPipeCollider>();
 		Box<BoxCollider2D>(Go("Ceiling", null, 0, 8), 200, 1);
 		GameObject hand = EngineHost.Prefab("Slime Hand");

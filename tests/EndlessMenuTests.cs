@@ -8,21 +8,10 @@ using Xunit;
 
 /// <summary>Jobs 13 (worlds: choose, upgrade, unlock, play), 17 (shrine), 18 (character select) and 21 (free money),
 /// run in the endless main menu as its scene holds them.</summary>
-public class EndlessMenuTests : GameTest, IDisposable {
-	readonly string languages = Path.Combine(Path.GetTempPath(), "endless-menu-languages-" + Guid.NewGuid().ToString("N"));
-	readonly string folderBefore = LanguageManager.LanguageFolder;
-
+public class EndlessMenuTests : GameTest {
 	public EndlessMenuTests() {
-		Directory.CreateDirectory(languages);
-		File.WriteAllLines(Path.Combine(languages, "Language.en.txt"), new[] { "Forest", "Sewer", "Halloween", "Score",
-			"Coming soon", "Level", "Summoned", "Ninja", "Samurai", "Golden Ninja", "Saw Blades", "Spikes", "Waste Pools" }.Select(k => k + "=" + k));
-		LanguageManager.LanguageFolder = languages;
-	}
-
-	void IDisposable.Dispose() {
-		Dispose();
-		LanguageManager.LanguageFolder = folderBefore;
-		Directory.Delete(languages, true);
+		LanguageFiles("en: " + string.Join("|", new[] { "Forest", "Sewer", "Halloween", "Score", "Coming soon", "Level",
+			"Summoned", "Ninja", "Samurai", "Golden Ninja", "Saw Blades", "Spikes", "Waste Pools" }.Select(k => k + "=" + k)));
 	}
 
 	static EndlessMenuScene M => EndlessMenuScene.Current;

@@ -4,13 +4,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-public class EndlessRunTests : GameTest, System.IDisposable {
-	// A run left on the death screen keeps spawning locked; the app's next start clears it.
-	void System.IDisposable.Dispose() {
-		Dispose();
-		Spawner.UnlockSpawning();
-	}
-
+public class EndlessRunTests : GameTest {
 	static void Floor(EndlessRun run, GameObject piece) {
 		Vector3 at = piece.GetComponent<LevelPiece>().end.localPosition.normalized * 1.5f;
 		EndlessRun.Box(EndlessRun.Child(piece, "Floor", at.x, at.y - 0.7f), 2, false, 0.2f);

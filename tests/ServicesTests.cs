@@ -13,16 +13,7 @@ using Xunit;
 using static ServicesScene;
 
 /// <summary>Jobs 19, 20, 22 and 26: in-app purchases, rewarded ads, social and sharing, rate and promo.</summary>
-public class ServicesTests : GameTest, IDisposable {
-	readonly string languageFolder = LanguageManager.LanguageFolder;
-	readonly string myLanguages = Path.Combine(Path.GetTempPath(), "service-languages-" + Guid.NewGuid().ToString("N"));
-
-	public new void Dispose() {
-		base.Dispose();
-		LanguageManager.LanguageFolder = languageFolder;
-		if (Directory.Exists(myLanguages)) Directory.Delete(myLanguages, true);
-	}
-
+public class ServicesTests : GameTest {
 	// --- Job 19: in-app purchases ---
 
 	[Theory]
@@ -308,10 +299,7 @@ public class ServicesTests : GameTest, IDisposable {
 
 	[Fact]
 	public void RateMyAppPopulatorAsksForTheReviewInTranslatedTexts() {
-		Directory.CreateDirectory(myLanguages);
-		File.WriteAllText(Path.Combine(myLanguages, "Language.en.txt"),
-			"RateTitle=Enjoying the ninja?\nRateQuestion=Would you rate us?\nRateYes=Rate now\nRateLater=Later\nRateNever=Never\n");
-		LanguageManager.LanguageFolder = myLanguages;
+		LanguageFiles("en: RateTitle=Enjoying the ninja?|RateQuestion=Would you rate us?|RateYes=Rate now|RateLater=Later|RateNever=Never");
 		GameObject popup = Make("Rate My App");
 		var rate = popup.AddComponent<RateMyApp>();
 		rate.rateSettings.Title = "RateTitle";

@@ -35,15 +35,6 @@ static class SettingsAndSoundScene {
 	public static AudioComponent Sound(string eventName) =>
 		EventManager.Instance.GetComponentsInChildren<EventListener>().First(l => l._eventName == eventName).GetComponent<AudioComponent>();
 
-	/// <summary>Writes the language files Language.code.txt ("code: key=value|key=value") into folder.</summary>
-	public static void LanguageFiles(string folder, params string[] languages) {
-		Directory.CreateDirectory(folder);
-		foreach (string language in languages) {
-			int colon = language.IndexOf(": ");
-			File.WriteAllLines(Path.Combine(folder, "Language." + language.Substring(0, colon) + ".txt"), language.Substring(colon + 2).Split('|'));
-		}
-	}
-
 	/// <summary>The scene's sound manager, on an object of its own.</summary>
 	public static SoundManager SoundManagerObject() => new GameObject("Sound Manager").AddComponent<SoundManager>();
 

@@ -10,32 +10,14 @@ using Xunit;
 using static SettingsAndSoundScene;
 
 /// <summary>Jobs 23 (settings: language, music and effects mute) and 24 (sound and music).</summary>
-public class SettingsAndSoundTests : GameTest, IDisposable {
-	readonly string languages = Path.Combine(Path.GetTempPath(), "game-languages-" + Guid.NewGuid().ToString("N"));
-	readonly string folderBefore = LanguageManager.LanguageFolder;
+public class SettingsAndSoundTests : GameTest {
 	readonly Font latin = new Font(), japanese = new Font();
 
 	public SettingsAndSoundTests() {
-		LanguageFiles(languages,
+		LanguageFiles(
 			"en-US: Loading=Loading...|To be continued...=To be continued...|Sewers=Sewers|Play=Play|Settings=Settings",
 			"ja: Loading=ロード中|To be continued...=つづく|Sewers=下水道|Play=プレイ|Settings=設定",
 			"de: Loading=Laden...|Sewers=Kanalisation|Play=Spielen|Settings=Einstellungen");
-		LanguageManager.LanguageFolder = languages;
-		AppStart();
-	}
-
-	/// <summary>The sound statics as the app starts with them (other tests' scenes may have left them set: a death
-	/// restart in a level without a song, a mute never undone, a lock with no next sound manager).</summary>
-	static void AppStart() {
-		typeof(LevelSong).GetField("restartWithDeath", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-		typeof(SoundManager).GetField("soundMuted", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-		(SoundManager.locked, Song.mute) = (false, false);
-	}
-
-	void IDisposable.Dispose() {
-		Dispose();
-		LanguageManager.LanguageFolder = folderBefore;
-		Directory.Delete(languages, true);
 	}
 
 	static Text Label(string text, int size) {
@@ -175,7 +157,6 @@ public class SettingsAndSoundTests : GameTest, IDisposable {
 		Assert.Equal(("music off", "sounds off"), (music.image.sprite.name, effects.image.sprite.name));
 		Assert.True(InfiniteDataManager.IsMusicMuted() && InfiniteDataManager.IsSFXMuted());
 
-		EngineHost.Reset();
 		AppStart();
 		(music, effects) = SettingsMenu();
 		EngineHost.Frames(1);

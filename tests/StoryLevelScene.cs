@@ -36,8 +36,6 @@ public class StoryPlayLevel {
 	/// <summary>Registers the build list and the level, and loads it; extras add a test's own parts.</summary>
 	public static StoryPlayLevel Load(Action<StoryPlayLevel> extras = null, bool withCheckpoint = true) {
 		LayerMask.SetUserLayers("Player", "Player Attacking", "Enemy", "Floor", "Hit Player Always", "Key", "Key Hit Gate");
-		// As the game starts fresh: no endless death screen has locked spawning (a static that outlives scenes).
-		Spawner.UnlockSpawning();
 		EngineHost.RegisterScenes("Start", "Level 1", "Level 2");
 		EngineHost.RegisterSceneBuilder("Level 1", () => {
 			var level = new StoryPlayLevel();
