@@ -181,7 +181,7 @@ public class StoryPlayTests : GameTest {
 		Assert.Empty(level.spawner.Spawns);
 		level.WalkTo(-2);
 
-		level.Run(3);
+		level.Run(3.5f);
 		Enemy next = level.spawner.Spawns[0];
 		Assert.NotSame(slime, next);
 		Assert.True(next.gameObject.activeSelf);

@@ -41,9 +41,6 @@ namespace UnityEngine {
 			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0));
 		}
 
-		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd) =>
-			new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
-
 		public float Evaluate(float time) {
 			Keyframe[] k = sortedKeys;
 			if (k.Length == 0) return 0;

@@ -20,7 +20,6 @@ namespace UnityEngine {
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static bool isPlaying => true;
-		public static bool Quitting { get; private set; }
 
 		public static int loadedLevel => EngineHost.loadedLevel;
 		public static string loadedLevelName => EngineHost.SceneName(EngineHost.loadedLevel);
@@ -42,9 +41,9 @@ namespace UnityEngine {
 			Console.WriteLine("OpenURL: " + url);
 		}
 
-		public static void Quit() { Quitting = true; }
+		public static void Quit() { }
 
-		internal static void Reset() { OpenedURLs.Clear(); Quitting = false; platform = RuntimePlatform.LinuxPlayer; systemLanguage = SystemLanguage.English; }
+		internal static void Reset() { OpenedURLs.Clear(); platform = RuntimePlatform.LinuxPlayer; systemLanguage = SystemLanguage.English; }
 	}
 
 	/// <summary>A scene load in progress; done once the scene has loaded.</summary>

@@ -44,8 +44,6 @@ namespace UnityEngine {
 				if (go != null) EngineHost.Refresh(go, this);
 			}
 		}
-
-		public bool isActiveAndEnabled => enabledValue && go.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour {

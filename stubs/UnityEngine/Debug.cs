@@ -10,15 +10,11 @@ namespace UnityEngine {
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
 
-	/// <summary>A transform matrix, kept as the transform it was taken from.</summary>
+	/// <summary>A transform matrix; nothing is drawn with it.</summary>
 	public struct Matrix4x4 {
-		internal Transform source;
 		public static Matrix4x4 identity => new Matrix4x4();
-		public Vector3 MultiplyPoint(Vector3 p) => source != null ? source.TransformPoint(p) : p;
 	}
 
 	public static class Gizmos {

@@ -319,7 +319,7 @@ namespace UnityEngine {
 
 		// --- reset ---
 
-		/// <summary>Destroys every object and starts time, input and the scene list anew (between tests).</summary>
+		/// <summary>Destroys every object and starts time, input, random numbers and the scene list anew (between tests).</summary>
 		public static void Reset() {
 			foreach (GameObject go in objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
@@ -332,6 +332,7 @@ namespace UnityEngine {
 			FrameTime = 1f / 60f;
 			Input.Reset();
 			Physics2D.Reset();
+			Random.Reset();
 			Application.Reset();
 			PlayerPrefs.Reload();
 		}

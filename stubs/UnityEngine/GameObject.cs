@@ -127,7 +127,6 @@ namespace UnityEngine {
 			return EngineHost.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
 		public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
 		public static GameObject[] FindGameObjectsWithTag(string tag) =>
 			EngineHost.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 

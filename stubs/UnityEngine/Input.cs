@@ -59,13 +59,10 @@ namespace UnityEngine {
 		public static bool GetMouseButton(int b) => b == 0 && button;
 		public static bool GetMouseButtonDown(int b) => b == 0 && button && !wasButton;
 		public static bool GetMouseButtonUp(int b) => b == 0 && !button && wasButton;
-		public static bool GetKey(KeyCode key) => keys.Contains(key);
 		public static bool GetKeyDown(KeyCode key) => keys.Contains(key) && !previousKeys.Contains(key);
-		public static bool GetKeyUp(KeyCode key) => !keys.Contains(key) && previousKeys.Contains(key);
 		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0;
 		public static int touchCount => currentTouches.Length;
 		public static Touch[] touches => (Touch[])currentTouches.Clone();
-		public static Touch GetTouch(int index) => currentTouches[index];
 
 		/// <summary>OnMouseDown to the object under the mouse as the button goes down, OnMouseUp to it as it goes up.</summary>
 		internal static void SendMouseMessages() {

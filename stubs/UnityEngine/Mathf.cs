@@ -24,15 +24,12 @@ namespace UnityEngine {
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Round(float f) => (float)Math.Round(f);
 		public static int RoundToInt(float f) => (int)Math.Round(f);
-		public static int FloorToInt(float f) => (int)Math.Floor(f);
 		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
 		public static float Floor(float f) => (float)Math.Floor(f);
-		public static float Ceil(float f) => (float)Math.Ceiling(f);
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 		public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
 		public static float Clamp01(float value) => Clamp(value, 0, 1);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-		public static float InverseLerp(float a, float b, float value) => a != b ? Clamp01((value - a) / (b - a)) : 0;
 		public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0, length);
 		public static float PingPong(float t, float length) { t = Repeat(t, length * 2); return length - Abs(t - length); }
 		public static float DeltaAngle(float current, float target) {
@@ -42,7 +39,6 @@ namespace UnityEngine {
 		public static float LerpAngle(float a, float b, float t) => a + DeltaAngle(a, b) * Clamp01(t);
 		public static float MoveTowards(float current, float target, float maxDelta) =>
 			Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
-		public static bool Approximately(float a, float b) => Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8);
 
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime) =>
 			SmoothDamp(current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime);
@@ -73,18 +69,14 @@ namespace UnityEngine {
 	public static class Random {
 		static System.Random generator = new System.Random();
 
-		public static void InitState(int seed) { generator = new System.Random(seed); }
+		/// <summary>Between tests, the same sequence each time.</summary>
+		internal static void Reset() { generator = new System.Random(0); }
+
 		public static float value => (float)generator.NextDouble();
 		/// <summary>A float in [min, max], both included.</summary>
 		public static float Range(float min, float max) => min + (max - min) * (float)(generator.Next(0, 0x1000001) / (double)0x1000000);
 		/// <summary>An int in [min, max), max excluded (min when max &lt;= min).</summary>
 		public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
-		public static Vector2 insideUnitCircle {
-			get {
-				double a = generator.NextDouble() * Math.PI * 2, r = Math.Sqrt(generator.NextDouble());
-				return new Vector2((float)(Math.Cos(a) * r), (float)(Math.Sin(a) * r));
-			}
-		}
 	}
 
 	[Serializable]
@@ -96,7 +88,6 @@ namespace UnityEngine {
 
 		public static Color red => new Color(1, 0, 0);
 		public static Color green => new Color(0, 1, 0);
-		public static Color blue => new Color(0, 0, 1);
 		public static Color white => new Color(1, 1, 1);
 		public static Color black => new Color(0, 0, 0);
 		public static Color yellow => new Color(1, 0.921568632f, 0.0156862754f);

@@ -15,7 +15,6 @@ namespace UnityEngine {
 		static int nextId;
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public int GetInstanceID() => instanceId;
 		public override string ToString() => name + " (" + GetType().Name + ")";
 
 		static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;

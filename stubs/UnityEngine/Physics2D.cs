@@ -18,9 +18,7 @@ namespace UnityEngine {
 		public float gravityScale { get; set; } = 1;
 		public float mass { get; set; } = 1;
 		public float drag { get; set; }
-		public float angularDrag { get; set; } = 0.05f;
 		public bool isKinematic { get; set; }
-		public bool fixedAngle { get; set; }
 		public Vector2 position { get { return transform.position; } set { transform.position = new Vector3(value.x, value.y, transform.position.z); } }
 		public float rotation { get { return transform.eulerAngles.z; } set { transform.rotation = Quaternion.Euler(0, 0, value); } }
 
@@ -39,11 +37,10 @@ namespace UnityEngine {
 			} else if (!isKinematic) {
 				velocity += (Physics2D.gravity * gravityScale + force / mass) * dt;
 				velocity *= 1f / (1f + dt * drag);
-				angularVelocity *= 1f / (1f + dt * angularDrag);
 			}
 			force = Vector2.zero;
 			if (!moveTarget.HasValue) position += velocity * dt;
-			if (!fixedAngle && angularVelocity != 0) transform.Rotate(0, 0, angularVelocity * dt, Space.World);
+			if (angularVelocity != 0) transform.Rotate(0, 0, angularVelocity * dt, Space.World);
 		}
 	}
 

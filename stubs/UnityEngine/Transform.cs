@@ -70,10 +70,9 @@ namespace UnityEngine {
 			return new Vector3(Div(local.x, localScale.x), Div(local.y, localScale.y), Div(local.z, localScale.z));
 		}
 
-		public Matrix4x4 localToWorldMatrix => new Matrix4x4 { source = this };
+		public Matrix4x4 localToWorldMatrix => new Matrix4x4();
 
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
 		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 		public void Translate(Vector3 translation, Space relativeTo) {
@@ -115,15 +114,6 @@ namespace UnityEngine {
 
 		public Transform FindChild(string name) => Find(name);
 
-		public bool IsChildOf(Transform other) {
-			for (Transform t = this; t != null; t = t.parentValue) if (t == other) return true;
-			return false;
-		}
-
-		public int GetSiblingIndex() => parentValue == null ? 0 : parentValue.children.IndexOf(this);
-		public void SetAsLastSibling() { if (parentValue != null) { parentValue.children.Remove(this); parentValue.children.Add(this); } }
-		public void SetAsFirstSibling() { if (parentValue != null) { parentValue.children.Remove(this); parentValue.children.Insert(0, this); } }
-
 		/// <summary>This transform and all below it, depth first.</summary>
 		internal IEnumerable<Transform> Hierarchy() {
 			yield return this;
@@ -150,15 +140,11 @@ namespace UnityEngine {
 	public class RectTransform : Transform {
 		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
 		public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
-		public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-		public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-		public Rect rect => new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y);
 
 		internal override void CopyLocalsTo(Transform other) {
 			base.CopyLocalsTo(other);
 			if (other is RectTransform r) {
-				r.sizeDelta = sizeDelta; r.anchorMin = anchorMin; r.anchorMax = anchorMax; r.pivot = pivot;
+				r.sizeDelta = sizeDelta;
 			}
 		}
 	}
