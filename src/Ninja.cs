@@ -29,6 +29,7 @@ public class Ninja : MonoBehaviour
     int defaultLayer;
     int attackLayer;
     ScoreManager scoreManager;
+    NinjaKarmaText karmaText;
     public DeathSpot deathSpot;
     public SplitToPieces splitToPieces;
     public NinjaAnimations ninjaAnimations;
@@ -47,6 +48,7 @@ public class Ninja : MonoBehaviour
         defaultLayer = LayerMask.NameToLayer("Player");
         attackLayer = LayerMask.NameToLayer("Player Attacking");
         scoreManager = Camera.main.GetComponent<ScoreManager>();
+        karmaText = FindObjectOfType<NinjaKarmaText>();
 
 		// point distance based parameters at the exit, if the player has them
 		RTPDistanceParameterSetter rtpSetter = GetComponent<RTPDistanceParameterSetter>();
@@ -291,9 +293,13 @@ public class Ninja : MonoBehaviour
 
     public void ReceiveSpirit(int karmaWorth)
     {
-        // A story level's ScoreManager keeps the karma for the exit; an endless run banks it as money.
+        // A story level's ScoreManager keeps the karma for the exit and the karma text over the
+        // ninja counts it up; an endless run banks it as money.
         if (scoreManager)
+        {
             scoreManager.GainKarma(karmaWorth);
+            karmaText.ReceiveSpirit(karmaWorth);
+        }
         else
             Camera.main.GetComponent<InfiniteScoreManager>().GainMoney(karmaWorth);
         glowAnimator.Play("Glow", -1, 0f);

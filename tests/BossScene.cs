@@ -72,6 +72,7 @@ static class BossScene {
 		GameObject front = Go("Wall Detector", ninja.transform, 0.3f, 0);
 		Box<BoxCollider2D>(front, 0.1f, 0.6f, true);
 		Ninja n = ninja.AddComponent<Ninja>();
+		GameTest.KarmaTextOver(n);
 		n.attackSplash = splash.AddComponent<AttackSplash>(); n.wallDetector = front.AddComponent<NinjaWallDetector>();
 		n.animator = model; n.attackPositionRaycastLayers = FloorMask;
 		n.delayForKillAnimation = 0.3f; n.postAttackJumpForce = 300;

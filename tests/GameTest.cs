@@ -38,6 +38,17 @@ public abstract class GameTest : IDisposable {
 		(SoundManager.locked, Song.mute) = (false, false);
 	}
 
+	/// <summary>The karma text a story ninja carries over its head, counting the spirits it receives.</summary>
+	public static NinjaKarmaText KarmaTextOver(Ninja ninja) {
+		var go = new GameObject("Karma Text", typeof(TextMesh), typeof(MeshRenderer));
+		go.transform.SetParent(ninja.transform, false);
+		go.transform.localPosition = Vector3.up;
+		var karma = go.AddComponent<NinjaKarmaText>();
+		karma.ninja = ninja;
+		karma.glowAnimator = go.AddComponent<Animator>();
+		return karma;
+	}
+
 	/// <summary>Writes the language files Language.code.txt ("code: key=value|key=value") for this test.</summary>
 	protected static void LanguageFiles(params string[] languages) {
 		Directory.CreateDirectory(LanguageManager.LanguageFolder);

@@ -23,6 +23,7 @@ public class StoryPlayLevel {
 	public Manager manager;
 	public BlackOverlay overlay;
 	public Ninja ninja;
+	public NinjaKarmaText karmaText;
 	public Spawner spawner;
 	public Pool pool;
 	public Checkpoint checkpoint;
@@ -201,6 +202,7 @@ public class StoryPlayLevel {
 		mover.floorLayerMask = 1 << FloorLayer;
 		mover.floorDetector = Box<BoxCollider2D>(Child(go, "Floor Detector", 0, -0.5f), 0.4f, 0.2f, true).gameObject.AddComponent<FloorDetector>();
 		ninja = go.AddComponent<Ninja>();
+		karmaText = GameTest.KarmaTextOver(ninja);
 		ninja.delayForKillAnimation = 0.3f;
 		ninja.postAttackJumpForce = 250;
 		ninja.attackOffset = new Vector2(0.5f, 0);

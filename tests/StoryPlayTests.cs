@@ -45,7 +45,18 @@ public class StoryPlayTests : GameTest {
 		Assert.Null(top.transform.parent);
 		level.Run(1.5f);
 		Assert.Equal(14 + 2 * 14, level.score.CollectedKarma);
+		Assert.Equal(14 + 2 * 14, level.karmaText.Karma);
 		Assert.Equal(1, Field<int>(level.score, "longestCombo"));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ALargeSpiritCountedOverTheNinjaMarksTheLevelsLargeSpiritFound() {
+		StoryPlayLevel level = StoryPlayLevel.Load(l => l.collectable.karmaWorth = 1000);
+		level.WalkTo(1);
+		level.Run(1);
+		Assert.Equal("1000", level.karmaText.GetComponent<TextMesh>().text);
+		Assert.True(level.score.IsLargeSpiritFound);
 		Assert.Empty(EngineHost.Errors);
 	}
 
