@@ -317,7 +317,7 @@ static class StoryProgressScene {
 		map.mapBase.rightEdge = Obj("Right Edge", content.transform, 50).transform;
 		map.mapBase.center = Obj("Center", r).transform;
 		map.mapBase.introMotion.curve = AnimationCurve.Linear(0, 0, 1, 1);
-		map.bug = manager.shadowBug = Obj("Shadow Bug", content.transform).AddComponent<MapShadowBug>();
+		map.bug = manager.shadowBug = Obj("Map Bug", content.transform).AddComponent<MapShadowBug>();
 
 		map.scroll = Obj("Scroll", r).AddComponent<ScrollAnimations>();
 		map.scroll.animator = input.scrollAnimator;
