@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using static GameTest;
 
 /// <summary>
 /// An endless run's objects, wired as its scene holds them: Fabric and SoundManager, the ninja with
@@ -50,13 +51,6 @@ public class EndlessRun {
 		go.tag = tag;
 		go.transform.position = new Vector3(x, y, 0);
 		roots.Add(go);
-		return go;
-	}
-
-	public static GameObject Child(GameObject parent, string name, float x = 0, float y = 0) {
-		var go = new GameObject(name);
-		go.transform.SetParent(parent.transform, false);
-		go.transform.localPosition = new Vector3(x, y, 0);
 		return go;
 	}
 

@@ -7,7 +7,7 @@ using Xunit;
 public class EndlessRunTests : GameTest {
 	static void Floor(EndlessRun run, GameObject piece) {
 		Vector3 at = piece.GetComponent<LevelPiece>().end.localPosition.normalized * 1.5f;
-		EndlessRun.Box(EndlessRun.Child(piece, "Floor", at.x, at.y - 0.7f), 2, false, 0.2f);
+		EndlessRun.Box(Child(piece, "Floor", at.x, at.y - 0.7f), 2, false, 0.2f);
 	}
 
 	/// <summary>The ninja moves 1.5 into the next piece, onto its floor; the piece's name is kept.</summary>
@@ -53,7 +53,7 @@ public class EndlessRunTests : GameTest {
 	}
 
 	static void PowerUpSpawner(GameObject piece, GameObject collectable, float x, float y) {
-		var spawner = EndlessRun.Child(piece, collectable.name + " Spawner", x, y).AddComponent<PowerUpSpawner>();
+		var spawner = Child(piece, collectable.name + " Spawner", x, y).AddComponent<PowerUpSpawner>();
 		spawner.poolPrefab = collectable.transform;
 		spawner.distanceForSpawn = 2;
 	}
@@ -81,7 +81,7 @@ public class EndlessRunTests : GameTest {
 	[Fact]
 	public void BulletTimeFromItsTriggerSlowsTimeOnAnAttackAndGivesNormalTimeBackWhenItEnds() {
 		var run = EndlessRun.Load("Forest", (r, piece) => {
-			var trigger = EndlessRun.Child(piece, "Bullet Time Trigger", -2, 0);
+			var trigger = Child(piece, "Bullet Time Trigger", -2, 0);
 			EndlessRun.Box(trigger, 1);
 			trigger.AddComponent<BulletTimeTrigger>();
 		});

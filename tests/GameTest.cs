@@ -38,11 +38,19 @@ public abstract class GameTest : IDisposable {
 		(SoundManager.locked, Song.mute) = (false, false);
 	}
 
+	/// <summary>A child object at a local position.</summary>
+	public static GameObject Child(GameObject parent, string name, float x = 0, float y = 0) {
+		var go = new GameObject(name);
+		go.transform.SetParent(parent.transform, false);
+		go.transform.localPosition = new Vector3(x, y, 0);
+		return go;
+	}
+
 	/// <summary>The karma text a story ninja carries over its head, counting the spirits it receives.</summary>
 	public static NinjaKarmaText KarmaTextOver(Ninja ninja) {
-		var go = new GameObject("Karma Text", typeof(TextMesh), typeof(MeshRenderer));
-		go.transform.SetParent(ninja.transform, false);
-		go.transform.localPosition = Vector3.up;
+		GameObject go = Child(ninja.gameObject, "Karma Text", 0, 1);
+		go.AddComponent<TextMesh>();
+		go.AddComponent<MeshRenderer>();
 		var karma = go.AddComponent<NinjaKarmaText>();
 		karma.ninja = ninja;
 		karma.glowAnimator = go.AddComponent<Animator>();

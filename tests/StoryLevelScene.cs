@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using static GameTest;
 
 /// <summary>
 /// The objects of a story level, wired as the scene holds them: the main camera (InputManager,
@@ -56,13 +57,6 @@ public class StoryPlayLevel {
 		go.SetActive(false);
 		go.transform.position = new Vector3(x, y, 0);
 		roots.Add(go);
-		return go;
-	}
-
-	public static GameObject Child(GameObject parent, string name, float x = 0, float y = 0) {
-		var go = new GameObject(name);
-		go.transform.SetParent(parent.transform, false);
-		go.transform.localPosition = new Vector3(x, y, 0);
 		return go;
 	}
 
