@@ -134,8 +134,12 @@ public abstract class Enemy : Poolable {
 
 	public void RecoverFromHurting() {
 		healthState = HealthState.healthy;
+		enabled = true;
+		GetComponent<Rigidbody2D>().isKinematic = false;
 		ninjaDamageBox.gameObject.SetActive(true);
+		ninjaDamageBox.enabled = true;
 		hitBox.SetActive(true);
+		hitBox.GetComponent<Collider2D>().enabled = true;
 	}
 
 	protected virtual void Die(float delay) {

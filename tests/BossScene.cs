@@ -336,6 +336,7 @@ static class BossScene {
 		guard.flasher = guardGo.AddComponent<SpriteFlasher>(); guard.songLock = guardGo.AddComponent<SongLock>();
 		CoreGuardEye eye = core.eye = Enemy<CoreGuardEye>("Eye", guardGo.transform, 0, -2);
 		eye.hp = 3; eye.coreGuard = guard; eye.partFlasher = eye.gameObject.AddComponent<SpriteFlasher>();
+		eye.GetComponent<Rigidbody2D>().gravityScale = 0; // held in the guard once a recovery frees its body
 		guard.laserAnimators[0].transform.localPosition = new Vector3(0, 3);
 		eye.ignoreLaser = Box<BoxCollider2D>(guard.laserAnimators[0].gameObject, 0.2f, 0.2f, true);
 		CoreGuardEyeHurtEffect hurt = eye.gameObject.AddComponent<CoreGuardEyeHurtEffect>();
@@ -372,10 +373,9 @@ static class BossScene {
 	}
 
 	/// <summary>The guard's eye after a hurt, as its recovery animation leaves it: the event RecoverFromHurting, and the
-	/// hit box's and eye's colliders that the clip keys back on.</summary>
+	/// eye's collider that the clip keys back on.</summary>
 	public static void EyeRecovers(CoreGuardEye eye) {
 		eye.RecoverFromHurting();
-		eye.transform.Find("Hit Box").GetComponent<Collider2D>().enabled = true;
 		eye.GetComponent<Collider2D>().enabled = true;
 	}
 

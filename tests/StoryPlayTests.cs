@@ -51,6 +51,37 @@ public class StoryPlayTests : GameTest {
 	}
 
 	[Fact]
+	public void AnArmouredSlimeRecoversFromItsFirstHitWalksAgainAndTheSecondTapKillsIt() {
+		StoryPlayLevel level = StoryPlayLevel.Load(l => {
+			GameObject prefab = l.spawner.poolPrefab.gameObject;
+			prefab.GetComponent<Enemy>().hp = 2;
+			prefab.GetComponent<Mover>().walkMaxSpeed = 1;
+			FactoryBMHurtEffect armour = prefab.AddComponent<FactoryBMHurtEffect>();
+			armour.recoverDelay = 0.2f;
+			armour.knockBackSlowDown = 0.9f;
+			armour.armorSplitToPieces = Child(prefab, "Armour").AddComponent<SplitToPieces>();
+			GameObject torso = Child(prefab, "Torso");
+			torso.AddComponent<SpriteRenderer>();
+			armour.torsoHack = torso.AddComponent<TeknoGarrizaTorsoHack>();
+		});
+		Enemy slime = level.spawner.Spawns[0];
+		level.Tap(slime.transform.position);
+		level.Run(0.5f);
+		level.WalkTo(-3);
+		level.Run(0.5f);
+		Assert.Equal(Enemy.HealthState.healthy, slime.StateOfHealth);
+		float recoveredX = slime.transform.position.x;
+		level.Run(0.2f);
+		Assert.NotEqual(recoveredX, slime.transform.position.x, 2);
+
+		level.Tap(slime.transform.position);
+		level.Run(2.5f);
+		Assert.True(slime.Dead);
+		Assert.Equal(2 * 14, level.score.CollectedKarma);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
 	public void ALargeSpiritCountedOverTheNinjaMarksTheLevelsLargeSpiritFound() {
 		StoryPlayLevel level = StoryPlayLevel.Load(l => l.collectable.karmaWorth = 1000);
 		level.WalkTo(1);
