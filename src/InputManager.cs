@@ -145,8 +145,8 @@ public class InputManager : MonoBehaviour {
 		if (Input.GetMouseButtonDown(0)) {
 			ninjaDead = false;
 			DeathScreen screen = Camera.main.GetComponent<DeathScreen>();
-			// In challenge mode the death screen is not shown by this tap.
-			if (!screen.ChallengeModeOn) {
+			// In challenge mode the death screen is not shown by this tap; a story level has none.
+			if (screen && !screen.ChallengeModeOn) {
 				screen.ActivateInstantly();
 			}
 		}

@@ -112,6 +112,7 @@ public class StoryPlayTests : GameTest {
 		Assert.Null(level.ninjaHead.transform.parent);
 		Assert.Equal(1, PlayerPrefs.GetInt(DataManager.DeathsKey()));
 
+		level.Tap(level.ninja.transform.position);
 		level.Run(2.5f);
 		Assert.False(level.ninja.Dead);
 		Assert.Equal(3f, level.ninja.transform.position.x, 2);
