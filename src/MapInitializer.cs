@@ -30,13 +30,13 @@ public class MapInitializer : MonoBehaviour
 			PersistingManager.newHighestLevel = true;
 		}
 		
-		// A negative highest-passed value still activates two buttons; the +1 also activates the
-		// next unplayed level.
+		// A negative highest-passed value (nothing passed) counts as none; the +1 also activates
+		// the next unplayed level.
 		int buttonsToActivate = DataManager.GetHighestPassedLevel();
 		int realHighestPlayable = buttonsToActivate;
 		if(buttonsToActivate < 0)
 		{
-			buttonsToActivate = 1;
+			buttonsToActivate = 0;
 		}
 		buttonsToActivate++;
 

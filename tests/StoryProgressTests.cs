@@ -176,6 +176,17 @@ public class StoryProgressTests : GameTest {
 	}
 
 	[Fact]
+	public void ANewPlayersMapOpensOnlyTheFirstLevel() {
+		Register(BuildStoryMap);
+		Program.Main();
+		LoadingScreen.instance.ActivateToMap();
+		EngineHost.Step();
+		LevelButton[] b = Map.buttons;
+		Assert.Equal(new[] { true, false }, b.Take(2).Select(x => x.button.interactable));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
 	public void TheSequenceMapGlidesToTheNextSequenceOpensAPageAndStartsALevel() {
 		DataManager.SetHighestLevel(2);
 		DataManager.SetLevelStars("Level 1", 3);
