@@ -59,8 +59,9 @@ public class SequenceScreen : MonoBehaviour
 
 			int highestPassedLevel = DataManager.GetHighestPassedLevel();
 
-			// The first locked level gets its button and name shown as the next playable one.
-			if (level.levelNumber == highestPassedLevel + 1) levelStarter.ActivateAsNext();
+			// The first locked level gets its button and name shown as the next playable one; with
+			// nothing passed (-1) that is level 1.
+			if (level.levelNumber == Mathf.Max(highestPassedLevel, 0) + 1) levelStarter.ActivateAsNext();
 		}
 	}
 

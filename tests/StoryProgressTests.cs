@@ -187,6 +187,24 @@ public class StoryProgressTests : GameTest {
 	}
 
 	[Fact]
+	public void ANewPlayersSequenceMapShowsLevelOneAsTheNextAndStartsIt() {
+		Register(BuildSequenceMap);
+		Program.Main();
+		LoadingScreen.instance.ActivateToMap();
+		EngineHost.Seconds(1.5f);
+		ProgressSequenceMap map = Sequences;
+		Tap(map.camera, map.openers[0].transform.position);
+		map.scroll.NextAnimationPhase();
+		map.scroll.NextAnimationPhase();
+		Assert.False(map.starters[0].lockOverlay.activeSelf);
+		Assert.True(map.starters[1].lockOverlay.activeSelf);
+
+		Tap(map.camera, map.starters[0].transform.position);
+		Assert.Equal("Level 1", Application.loadedLevelName);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
 	public void TheSequenceMapGlidesToTheNextSequenceOpensAPageAndStartsALevel() {
 		DataManager.SetHighestLevel(2);
 		DataManager.SetLevelStars("Level 1", 3);
