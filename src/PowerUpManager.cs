@@ -151,13 +151,18 @@ public class PowerUpManager : MonoBehaviour {
 			if(!powerUp.activated)
 				continue;
 
+			// A first entry with no unit left switches the power up off.
+			if(firstLevelLoad && powerUp.amountOwned < 1) {
+				powerUp.activated = false;
+				continue;
+			}
+
 			symbols.EnterPowerUp(powerUp);
 
 			// Create powerup
 			Instantiate(powerUp.powerUpPrefab);
 
-			// One unit is used per level entry, not per restart; the amount is not checked against
-			// zero first.
+			// One unit is used per level entry, not per restart.
 			if(firstLevelLoad) {
 				// Change amount owned & power up count
 				powerUp.amountOwned--;

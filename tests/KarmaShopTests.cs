@@ -60,8 +60,9 @@ public class KarmaShopTests : GameTest {
 			inventory.powerUps = new[] { InventoryItem(shield), InventoryItem(wings) };
 		});
 
-		EngineHost.RegisterSceneBuilder("Level 2", () => {
+		System.Action level = () => {
 			Object.Instantiate(managerPrefab);
+			new GameObject("Keyboard Level Change").AddComponent<ChangeLevelsViaKeyboard>();
 			var camera = new GameObject("Main Camera") { tag = "MainCamera" };
 			camera.AddComponent<Camera>();
 			var symbols = new GameObject("Power Up Symbols");
@@ -84,7 +85,9 @@ public class KarmaShopTests : GameTest {
 			spikes.transform.position = new Vector3(20, 0, 0);
 			spikes.AddComponent<BoxCollider2D>().isTrigger = true;
 			spikes.AddComponent<Spikes>();
-		});
+		};
+		EngineHost.RegisterSceneBuilder("Level 1", level);
+		EngineHost.RegisterSceneBuilder("Level 2", level);
 	}
 
 	ShopPowerUp ShopItem(Transform powerUp, int price, float x) {
@@ -185,6 +188,25 @@ public class KarmaShopTests : GameTest {
 		Assert.Equal(1, DataManager.GetPowerUpAmount("Shield"));
 		Assert.False(Camera.main.GetComponentInChildren<PowerUpSymbol>(true).gameObject.activeSelf);
 		Assert.False(SpikeTheNinja().Dead);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void APowerUpWithNoneLeftIsSwitchedOffOnTheNextLevelReachedWithoutTheMap() {
+		DataManager.SetPowerUpAmount("Shield", 1);
+		OpenMapShop();
+		inventory.Activate();
+		inventory.powerUps[0].Toggle();
+		LoadingScreen.instance.Activate("Level 1");
+		EngineHost.Seconds(1);
+		Input.SetKey(KeyCode.D, true);
+		EngineHost.Frames(2);
+		Input.SetKey(KeyCode.D, false);
+		EngineHost.Seconds(1);
+
+		Assert.Equal("Level 2", Application.loadedLevelName);
+		Assert.Equal(0, DataManager.GetPowerUpAmount("Shield"));
+		Assert.Null(Object.FindObjectOfType<DamageShield>());
 		Assert.Empty(EngineHost.Errors);
 	}
 }
