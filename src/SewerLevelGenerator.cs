@@ -61,7 +61,7 @@ public class SewerLevelGenerator : LevelGenerator
     {
         if (pieceBatchIndex == batchLength)
         {
-            pieceBatchIndex = 0;
+            pieceBatchIndex = 1;
             // The new batch runs opposite to the previous one. With batchLength 10, index 0 gives
             // the start piece, 1 to 8 give middle pieces and 9 gives the end piece.
             bool isVertical = endPiecePooler == horizontalEndPiecePooler;

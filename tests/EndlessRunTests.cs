@@ -44,7 +44,7 @@ public class EndlessRunTests : GameTest {
 		for (int i = 0; i < 12; i++) Advance(run, walked);
 		Assert.DoesNotContain(walked, name => name.StartsWith("Deep"));
 		string kinds = string.Concat(walked.Select(name => name.Contains("Start") ? "S" : name.Contains("End") ? "E" : "M"));
-		Assert.Matches("^M*E(SM+E)+(SM*)?$", kinds);
+		Assert.Matches("^M*E(SMME)+(SM{0,2})?$", kinds); // batches of batchLength 4
 		string directions = string.Concat(walked.Select(name => name.Contains("Vertical") || name.Contains("Pipe") ? "V" : "H"));
 		for (int i = 1; i < walked.Count; i++)
 			Assert.Equal(kinds[i] == 'S', directions[i] != directions[i - 1]);
