@@ -20,6 +20,7 @@ public class Song : MonoBehaviour {
 				// virtualVolume is the volume the song wants. The real source is forced to 0 while
 				// the static mute is set.
 				virtualVolume = GetComponent<AudioSource>().volume;
+				targetVolume = virtualVolume;
 				if (mute) {
 						Mute();
 				}
@@ -62,9 +63,10 @@ public class Song : MonoBehaviour {
 		}
 
 		void HandleFadeOut () {
-				// A fade-out ends once volume is 0 or below, and it is not clamped at 0.
+				// A fade-out ends at volume 0.
 				virtualVolume -= Time.deltaTime * fadeSpeed;
 				if (virtualVolume <= 0) {
+						virtualVolume = 0;
 						fadeDirection = FadeDirection.none;
 				}
 				ApplyVolume();
@@ -81,10 +83,9 @@ public class Song : MonoBehaviour {
 		}
 
 		/// <summary>
-		/// Fades from 0 up to the current virtualVolume, at fadeSpeed per second.
+		/// Fades from 0 up to the song's own volume, at fadeSpeed per second.
 		/// </summary>
 		public void FadeIn () {
-				targetVolume = virtualVolume;
 				virtualVolume = 0;
 				ApplyVolume();
 				fadeDirection = FadeDirection.up;

@@ -260,7 +260,7 @@ public class SettingsAndSoundTests : GameTest {
 	}
 
 	[Fact]
-	public void SongsCrossfadeOnTheirSignalFollowTheMuteAndStopByFadingOut() {
+	public void SongsCrossfadeOnTheirSignalAndBackFollowTheMuteAndStopByFadingOut() {
 		AudioSource level = SongObject("Level Song", true, 0.8f), boss = SongObject("Boss Song", false, 0.6f);
 		EngineHost.Frames(1);
 
@@ -285,10 +285,14 @@ public class SettingsAndSoundTests : GameTest {
 		EngineHost.Frames(2);
 		Assert.Equal(0.6f, boss.volume);
 
+		new Signal { target = level.gameObject, method = "ChangeSong" }.Invoke();
+		EngineHost.Seconds(1f);
+		Assert.Equal((0.8f, 0f), (level.volume, boss.volume));
+
 		Song.StopPlaying();
 		EngineHost.Seconds(1f);
 
-		Assert.Equal(0f, boss.volume);
+		Assert.Equal(0f, level.volume);
 		Assert.Empty(EngineHost.Errors);
 	}
 }
