@@ -43,13 +43,15 @@ public class CameraHorizontalFollowPoint : MonoBehaviour {
 	}
 
 	void OnTriggerEnter2D(Collider2D other) {
+		if (!other.GetComponent<Ninja> ()) return;
 		following = true;
 	}
 
 	/// <summary>
-	/// Leaving the zone always restores the ninja as camera target.
+	/// The ninja leaving the zone always restores him as camera target.
 	/// </summary>
 	void OnTriggerExit2D(Collider2D other) {
+		if (!other.GetComponent<Ninja> ()) return;
 		following = false;
 		cameraFollow.ChangeTarget(ninja.transform, true);
 	}

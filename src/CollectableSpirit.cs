@@ -86,6 +86,7 @@ public class CollectableSpirit : Spirit
     protected override void Disappear()
     {
         base.Disappear();
-        spawner.RemoveSpirit(this);
+        if (spawner)
+            spawner.RemoveSpirit(this);
     }
 }

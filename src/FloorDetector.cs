@@ -46,6 +46,7 @@ public class FloorDetector : MonoBehaviour
             return;
 
         floor = other.transform;
+        CheckRotatingPlatform(other);
     }
 
     private void CheckRotatingPlatform(Collider2D other)

@@ -58,6 +58,7 @@ public class GroundPatcher : MonoBehaviour
             while ((currentPoint - startingPoint).magnitude < groundTransform.localScale.x)
             {
                 currentPoint += groundTransform.right * propsStep;
+                if ((currentPoint - startingPoint).magnitude > groundTransform.localScale.x) break;
                 float p = Random.Range(0, 1.0f);
                 // Keeps a slot with probability propsDensity; 0.3 fills about 30% of the slots
                 // tried.

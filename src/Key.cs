@@ -44,6 +44,7 @@ public class Key : MonoBehaviour, ResettableForCheckpoint
 	private Quaternion particlesStartRotation;
 	private Quaternion startLocalRotation;
 	private Quaternion physicalKeyStartRotation;
+	private Vector3 physicalKeyStartScale;
 
 	private bool penetrateLock;
 	private Transform physicalKeyParent;
@@ -81,6 +82,7 @@ public class Key : MonoBehaviour, ResettableForCheckpoint
 		startLocalRotation = transform.localRotation;
 
 		physicalKeyStartRotation = physicalKey.rotation;
+		physicalKeyStartScale = physicalKey.localScale;
 
 		physicalKeyStartLayer = physicalKey.gameObject.layer;
 		startLayer = gameObject.layer;
@@ -279,12 +281,13 @@ public class Key : MonoBehaviour, ResettableForCheckpoint
 		transform.parent = physicalKey;
 
 		physicalKey.rotation = physicalKeyStartRotation;
+		physicalKey.localScale = physicalKeyStartScale;
 
 		transform.localPosition = startLocalPos;
 		transform.localRotation = startLocalRotation;
 
-		keySprite.transform.rotation = keySpriteStartRotation;
-		keyParticles.transform.rotation = particlesStartRotation;
+		keySprite.transform.localRotation = keySpriteStartRotation;
+		keyParticles.transform.localRotation = particlesStartRotation;
 
 		GetComponent<Rigidbody2D>().velocity = Vector3.zero;
 		GetComponent<Rigidbody2D>().angularVelocity = 0f;

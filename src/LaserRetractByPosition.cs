@@ -41,6 +41,7 @@ public class LaserRetractByPosition : MonoBehaviour, ResettableForCheckpoint {
             return;
         }
         enabled = true;
+        retracted = false;
         animator.SetTrigger("Extend");
     }
 }

@@ -24,11 +24,12 @@ public class LiftNinjaParenter : MonoBehaviour {
 	}
 
 	void OnTriggerEnter2D(Collider2D other) {
+		if (!other.GetComponent<Ninja> ()) return;
 		ninjaIn = true;
 	}
 
 	void OnTriggerExit2D(Collider2D other) {
-		// Unparents whatever object leaves, not only the ninja.
+		if (!other.GetComponent<Ninja> ()) return;
 		other.transform.parent = null;
 		ninjaIn = false;
 	}

@@ -27,7 +27,7 @@ public class LondonLevelChanger : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (ending)
+        if (ending && fadeOverlay)
         {
             HandleEnding();
             return;

@@ -445,7 +445,7 @@ public class Mover : MonoBehaviour
     }
 
     private void HandleRotatingAlongSurface() {
-        if(GetComponent<Rigidbody2D>().velocity.magnitude < 0f)
+        if(GetComponent<Rigidbody2D>().velocity.magnitude <= 0f)
             return;
 
         transform.right = GetComponent<Rigidbody2D>().velocity;

@@ -16,19 +16,19 @@ public class MovingPlatform : MonoBehaviour
     }
 
     /// <summary>
-    /// Both reversal checks use the total distance from the start point, not a per-axis offset, so
-    /// motion on one axis can trip the other. An amount of 0 flips direction every step.
+    /// Each axis reverses once its own offset from the start point reaches its amount. An amount of
+    /// 0 flips direction every step.
     /// </summary>
     private void FixedUpdate() {
         transform.position += directionX * Time.fixedDeltaTime * Vector3.right * moveXSpeed;
 
-        if(Vector3.Distance(transform.position, startPosition) >= moveXAmount)
+        if(Mathf.Abs(transform.position.x - startPosition.x) >= moveXAmount)
             directionX *= -1;
 
 
         transform.position += directionY * Time.fixedDeltaTime * Vector3.up * moveYSpeed;
 
-        if(Vector3.Distance(transform.position, startPosition) >= moveYAmount)
+        if(Mathf.Abs(transform.position.y - startPosition.y) >= moveYAmount)
             directionY *= -1;
     }
 }

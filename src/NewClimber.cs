@@ -73,9 +73,10 @@ pathTweener=HOTween.To(followObject,path.time,new TweenParms().Prop("position",n
 HOTween.showPathGizmos = true;}
 protected override void Die (float delay){base.Die(delay);KillPathTweener();ninjaDamageBoxObject.SetActive(false);}
 /// <summary>
-/// Exit takes priority over a queued path, and a queued path is used only once.
+/// Exit takes priority over a queued path, and a queued path is used only once. With neither, the
+/// finished tweener is dropped, so a later SetNextPath starts at once.
 /// </summary>
-void PathComplete(){if (exitOnPathComplete){ResetForPool();}else if( nextPath ){Embark(nextPath);  nextPath=null;}}public override void ResetForPool(){base.ResetForPool();followObject.parent=transform;KillPathTweener();}
+void PathComplete(){if (exitOnPathComplete){ResetForPool();}else if( nextPath ){Embark(nextPath);  nextPath=null;}else{KillPathTweener();}}public override void ResetForPool(){base.ResetForPool();followObject.parent=transform;KillPathTweener();}
 public void KillPathTweener(){if( pathTweener != null ){pathTweener.Kill();pathTweener=null;}}
 public void PrepareForExit(){exitOnPathComplete=true;}
 /// <summary>

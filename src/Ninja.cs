@@ -136,6 +136,8 @@ public class Ninja : MonoBehaviour
 		// frame returns false at the guard above.
 		InfiniteDataManager.ReportDeath();
         dead = true;
+        // A pending end of the kill pause would wake the corpse and give input back.
+        CancelInvoke("StopAttacking");
         deathSpot.Activate(killer,transform.position);
         StopMoving();
         mover.Stop();

@@ -45,6 +45,7 @@ public class NinjaAnimations : MonoBehaviour
         // Edge pose whenever the floor sensor sees no floor ahead, airborne or not.
         ninjaAnimations.SetBool("On Edge", !floorSensor.FloorAhead);
         HandleAttackAnimations();
+        HandleTurnAnimations();
         HandleHillAnimations();
         HandleCogAttaching();
     }

@@ -38,11 +38,11 @@ public class NinjaMoverAlpha : Mover {
 		
 		wantedWalkVelocity = wantedWalkVelocity.normalized;
 		
-		// Speed is signed by direction, but the wanted vector has its x made positive below, so
-		// the sign of speed alone sets the facing.
+		// Speed is signed by direction, but the wanted vector is turned to point right below (its
+		// slope kept), so the sign of speed alone sets the facing.
 		speed = Mathf.Lerp (speed, walkMaxSpeed * direction, acceleration * Time.fixedDeltaTime);
 		
-		Vector2 newWalkVelocity = new Vector2(Mathf.Abs(wantedWalkVelocity.x), wantedWalkVelocity.y) * speed;
+		Vector2 newWalkVelocity = new Vector2(Mathf.Abs(wantedWalkVelocity.x), wantedWalkVelocity.y * Mathf.Sign(wantedWalkVelocity.x)) * speed;
 		
 		GetComponent<Rigidbody2D>().velocity -= previousWalkVelocity;
 		GetComponent<Rigidbody2D>().velocity += newWalkVelocity;

@@ -31,7 +31,7 @@ public class Shield : MonoBehaviour
     {
       // While the shield is up, the player's collider is on only during attacks, so normal hits
       // reach the shield collider.
-      ninja.GetComponent<Collider2D>().enabled = !ninja.AttackInProgress;
+      ninja.GetComponent<Collider2D>().enabled = ninja.AttackInProgress;
     } 
     else 
     {

@@ -37,6 +37,7 @@ public class SplashParticles : MonoBehaviour
     public void CreateSplash(Vector3 position, Quaternion rotation)
     {
         transform.position = position;
+        transform.rotation = rotation;
 
         // The int overload excludes the maximum, so min 3 and max 6 emit 3 to 5 particles.
         particles.Emit(Random.Range(minParticles, maxParticles));

@@ -10,8 +10,10 @@ public class TimeStopper : MonoBehaviour {
 	/// </summary>
 	void Update () {
 		if(timeOfTimeStop > 0) {
-			if(Time.realtimeSinceStartup - timeOfTimeStop > durationOfTimeStop)
+			if(Time.realtimeSinceStartup - timeOfTimeStop > durationOfTimeStop) {
 				Time.timeScale = 1f;
+				timeOfTimeStop = -1;
+			}
 		}
 
 	}

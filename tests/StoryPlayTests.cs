@@ -82,6 +82,33 @@ public class StoryPlayTests : GameTest {
 	}
 
 	[Fact]
+	public void ANinjaKilledInHisKillPauseStaysDownWithoutInputUntilTheRestart() {
+		StoryPlayLevel level = StoryPlayLevel.Load();
+		Ninja ninja = level.ninja;
+		Enemy slime = level.spawner.Spawns[0];
+		level.Tap(slime.transform.position);
+		for (int i = 0; i < 120 && !ninja.Attacking; i++) EngineHost.Step();
+		Assert.True(ninja.Attacking);
+
+		ninja.TakeDamage(slime.transform);
+		EngineHost.Seconds(0.5f);
+		Assert.True(ninja.GetComponent<Rigidbody2D>().isKinematic);
+		Assert.False(level.input.inputOn);
+		level.Run(2.5f);
+		Assert.False(StoryPlayLevel.Current.ninja.Dead);
+		Assert.True(StoryPlayLevel.Current.input.inputOn);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ALevelSpiritWithoutASpawnerDisappearsAtItsAnimationsEnd() {
+		StoryPlayLevel level = StoryPlayLevel.Load();
+		level.collectable.SendMessage("Disappear");
+		Assert.False(level.collectable.gameObject.activeSelf);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
 	public void ALargeSpiritCountedOverTheNinjaMarksTheLevelsLargeSpiritFound() {
 		StoryPlayLevel level = StoryPlayLevel.Load(l => l.collectable.karmaWorth = 1000);
 		level.WalkTo(1);
@@ -100,6 +127,7 @@ public class StoryPlayTests : GameTest {
 			door = l.AddDoor(9);
 			lever = l.AddLever(5.5f, new[] { StoryPlayLevel.Signal(door, "Open") }, new[] { StoryPlayLevel.Signal(door, "Close") });
 			key = l.AddKey(4.5f);
+			key.physicalKey.rotation = Quaternion.Euler(0, 0, 30);
 			l.AddSpikes(7);
 		});
 		Vector3 keyStart = key.transform.position;
@@ -118,6 +146,9 @@ public class StoryPlayTests : GameTest {
 		Assert.Equal(3f, level.ninja.transform.position.x, 2);
 		Assert.True(lever.ActivatingLeft);
 		Assert.Equal(keyStart, key.transform.position);
+		// On its tilted physical key, the sprite and particles are back at their own start.
+		Assert.Equal(1f, Mathf.Abs(key.keySprite.transform.localRotation.w), 3);
+		Assert.Equal(1f, Mathf.Abs(key.keyParticles.transform.localRotation.w), 3);
 		Assert.Null(Key.CarriedKey);
 		Assert.NotNull(level.ninjaHead.transform.parent);
 		level.WalkTo(2);
@@ -162,6 +193,117 @@ public class StoryPlayTests : GameTest {
 		Assert.Equal(closedY, door.transform.position.y, 2);
 		Assert.Equal(2, PlayerPrefs.GetInt(DataManager.LeversKey()));
 		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ACameraZoneAndALiftHeedOnlyTheNinjaAndARollerCarriesHim() {
+		GameObject zoneShot = null, liftShot = null;
+		Transform lift = null;
+		StoryPlayLevel level = StoryPlayLevel.Load(l => {
+			GameObject zone = l.Root("Camera Zone", 6, 1.7f);
+			StoryPlayLevel.Box<BoxCollider2D>(zone, 4, 3, true);
+			zone.AddComponent<CameraHorizontalFollowPoint>().followObject = l.Root("Camera Point", 8, 0.5f).transform;
+			lift = l.Root("Lift", 12, 1.7f).transform;
+			StoryPlayLevel.Box<BoxCollider2D>(lift.gameObject, 2, 3, true);
+			lift.gameObject.AddComponent<LiftNinjaParenter>().lift = lift;
+			zoneShot = Shot(l, 6);
+			liftShot = Shot(l, 12);
+			GameObject roller = l.Root("Roller", 18, -0.6f);
+			roller.AddComponent<Roller>().rotation = new Vector3(0, 0, 90);
+			StoryPlayLevel.Box<BoxCollider2D>(Child(roller, "Cog"), 1.2f, 1.2f, true);
+		});
+		// A shot in the zone neither takes the camera off the ninja nor, leaving it, gives it back.
+		level.Run(1);
+		Assert.Equal(0f, level.camera.transform.position.x, 1);
+		level.WalkTo(5);
+		level.Run(1);
+		Assert.Equal(8f, level.camera.transform.position.x, 1);
+		zoneShot.transform.position = new Vector3(6, 8, 0);
+		level.Run(1);
+		Assert.Equal(8f, level.camera.transform.position.x, 1);
+
+		// A shot in the lift does not count as the ninja, nor does its leaving take him out.
+		lift.SendMessage("HandleNinjaParenting");
+		Assert.Null(level.ninja.transform.parent);
+		level.WalkTo(12);
+		liftShot.transform.position = new Vector3(12, 8, 0);
+		level.Run(0.2f);
+		lift.SendMessage("HandleNinjaParenting");
+		Assert.Same(lift, level.ninja.transform.parent);
+
+		// The roller's cog under his floor detector takes him on.
+		level.ninja.transform.parent = null;
+		Input.SetMouse(new Vector3(Screen.width * 0.9f, Screen.height * 0.5f, 0), true);
+		bool carried = false;
+		for (int i = 0; i < 300 && !carried; i++) {
+			EngineHost.Step();
+			carried = level.ninja.OnRotatingPlatform;
+		}
+		Assert.True(carried);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	static GameObject Shot(StoryPlayLevel level, float x) {
+		GameObject shot = level.Root("Shot", x, 1.7f);
+		shot.AddComponent<Rigidbody2D>().gravityScale = 0;
+		StoryPlayLevel.Box<CircleCollider2D>(shot, 0.3f, 0.3f, true);
+		return shot;
+	}
+
+	[Fact]
+	public void AMovingPlatformSweepsEachAxisOverItsFullAmount() {
+		MovingPlatform platform = null;
+		StoryPlayLevel.Load(l => {
+			platform = l.Root("Moving Platform", 20, 4).AddComponent<MovingPlatform>();
+			(platform.moveXAmount, platform.moveXSpeed, platform.moveYAmount, platform.moveYSpeed) = (4, 2, 1, 1);
+		});
+		float maxX = 0, maxY = 0, minY = 0;
+		for (int i = 0; i < 240; i++) {
+			EngineHost.Step();
+			Vector3 offset = platform.transform.position - new Vector3(20, 4, 0);
+			(maxX, maxY, minY) = (Mathf.Max(maxX, offset.x), Mathf.Max(maxY, offset.y), Mathf.Min(minY, offset.y));
+		}
+		Assert.InRange(maxX, 3.95f, 4.1f);
+		Assert.InRange(maxY, 0.95f, 1.1f);
+		Assert.InRange(minY, -1.1f, -0.95f);
+	}
+
+	[Fact]
+	public void AClimberDoneWithItsPathTakesTheNextPathItIsGivenLater() {
+		Climber climber = null;
+		ClimberPath first = null, second = null;
+		StoryPlayLevel.Load(l => {
+			GameObject go = l.Root("Climber", 20, 3);
+			go.AddComponent<Rigidbody2D>().gravityScale = 0;
+			climber = go.AddComponent<Climber>();
+			climber.ninjaDamageBoxObject = StoryPlayLevel.Box<BoxCollider2D>(Child(go, "Ninja Damage Box"), 0.8f, 0.8f, true).gameObject;
+			StoryPlayLevel.Box<BoxCollider2D>(Child(go, "Hit Box"), 1, 1, true);
+			climber.followObject = Child(go, "Follow Object").transform;
+			climber.introScale = Child(go, "Model").AddComponent<IntroScale>();
+			climber.exitScaleMotion = StoryPlayLevel.Curve(0.5f, 1);
+			first = ClimberPath(l, new Vector3(21, 3), new Vector3(22, 3));
+			second = ClimberPath(l, new Vector3(22, 4.5f), new Vector3(22, 6));
+		});
+		climber.WakeUp();
+		climber.Embark(first);
+		EngineHost.Seconds(1.5f);
+		Assert.Equal(22f, climber.transform.position.x, 1);
+
+		climber.SetNextPath(second);
+		EngineHost.Seconds(1.5f);
+		Assert.Equal(6f, climber.transform.position.y, 1);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	static ClimberPath ClimberPath(StoryPlayLevel level, params Vector3[] points) {
+		GameObject go = level.Root("Climber Path", points[0].x, points[0].y);
+		var path = go.AddComponent<ClimberPath>();
+		path.time = 0.5f;
+		path.moveCurve = AnimationCurve.Linear(0, 0, 1, 1);
+		path.pathType = Holoville.HOTween.PathType.Linear;
+		path.pathObjects = new System.Collections.Generic.List<Transform>();
+		foreach (Vector3 point in points) path.pathObjects.Add(Child(go, "Point", point.x - points[0].x, point.y - points[0].y).transform);
+		return path;
 	}
 
 	[Fact]
