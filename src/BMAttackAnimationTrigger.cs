@@ -16,7 +16,8 @@ public class BMAttackAnimationTrigger : EnemyAttackAnimationTrigger {
 	void Start() {
 		mover = transform.parent.GetComponent<Mover>();
 		// Saves the base walk speed so the temporary boost can be undone.
-		startSpeed = mover.walkMaxSpeed;
+		if (mover)
+			startSpeed = mover.walkMaxSpeed;
 	}
 	
 	protected override void ActivateAnimation() {

@@ -122,14 +122,12 @@ public class Bobcat : MonoBehaviour
 		}
 		
 		
-		// A destroyed wall ends the cool-off early; the timer can still end it later in the same
-		// step.
+		// A destroyed wall ends the cool-off early; otherwise the timer ends it.
 		if (currentHp.Dead)
 		{
 			EndCoolOff();
 		}
-		
-		if (coolOffTimer.FixedTick())
+		else if (coolOffTimer.FixedTick())
 		{
 			EndCoolOff();
 		}

@@ -7,9 +7,8 @@ public class BobcatLeverHack : MonoBehaviour {
 	void OnTriggerStay2D(Collider2D other)
 	{
 		Mover mover = other.GetComponent<Mover>();
-		// Assumes every overlapping collider has a Mover; the push applies only while it is
-		// airborne.
-		if (!mover.Grounded)
+		// Only a collider with a Mover is pushed, and only while it is airborne.
+		if (mover && !mover.Grounded)
 		{
 			mover.AddAdditionalForce(transform.right * pushForce * Time.fixedDeltaTime);
 		}

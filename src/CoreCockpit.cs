@@ -111,8 +111,10 @@ public class CoreCockpit : MonoBehaviour {
         	cannonAnimatorTwo.SetBool("Fire", false);
 			cannonAnimator.SetBool("Fire", false);
 		}
-		// Also stops the repeating SpinSpawnFromPipes loop and any pending pipe spawns.
+		// Also stops the repeating SpinSpawnFromPipes loop and any pending pipe spawns, so the
+		// spawn lock whose release is cancelled with them is released here.
 		CancelInvoke();
+		spawnLock = false;
 	}
 
 	public void SpawnFromPipes() {

@@ -12,11 +12,12 @@ public class Flasher : MonoBehaviour
     private float flashes;
 
     /// <summary>
-    /// flashValue is pushed to every renderer each physics step.
+    /// Each physics step pushes flashValue to every renderer while a flash is on, and 0 between
+    /// flashes.
     /// </summary>
     protected void FixedUpdate()
     {
-        SetFlashAmount(flashValue);
+        SetFlashAmount(IsInvoking("ReturnFromFlash") ? flashValue : 0);
     }
 
     public void SetFlashAmount(float value)

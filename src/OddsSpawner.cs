@@ -9,6 +9,8 @@ public class OddsSpawner : Pooler, ResettableForCheckpoint {
 
 	void Start(){
 		oddsAndLevel = poolPrefab.GetComponent<OddsAndLevel>();
+		// Without odds on the prefab there is no required level either, and Update uses odds.
+		if(!oddsAndLevel) return;
 		int currentWorldLevel = GameObject.FindGameObjectWithTag("Level Generator").GetComponent<LevelGenerator>().WorldLevel;
 
 		if(oddsAndLevel.worldForRequiredLevel != null && oddsAndLevel.worldForRequiredLevel != string.Empty)

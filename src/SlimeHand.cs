@@ -216,10 +216,11 @@ public class SlimeHand : Enemy {
 			// A dead hand hides its model before being pulled back.
 			animator.gameObject.SetActive (false);
 		}
+		// The retreat fists the hand first, so the unfist is scheduled after it.
+		Retreat ();
 		Invoke ("TriggerUnFistAnimation", exitPipeAnimationDelay);
 		// The helper's colliders come back together with the unfist.
 		Invoke ("EnableCollidersAfterPipe", exitPipeAnimationDelay);
-		Retreat ();
 	}
 
 	void EnableCollidersAfterPipe () {

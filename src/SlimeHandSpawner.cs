@@ -142,8 +142,7 @@ public class SlimeHandSpawner : Spawner
 	
 	public void Splash()
 	{
-		// Emits a fixed 10 particles.
-		splashParticles.Emit(10);
+		splashParticles.Emit(splashEmission);
 	}
 	
 	[Signal]
@@ -170,6 +169,9 @@ public class SlimeHandSpawner : Spawner
 	
 	public void ActivatePipeDeathForSpawn()
 	{
+		// spawns is null if this spawner never started.
+		if (spawns == null)
+			return;
 		for (int i = 0; i < spawns.Count; i++)
 		{
 			SlimeHand hand = spawns[i].GetComponent<SlimeHand>();

@@ -77,8 +77,8 @@ public class Spawner : Pooler, ResettableForCheckpoint
 		spawns = new List<Enemy>();
 		obsoleteSpawns = new List<Enemy>();
 		
-		// While startDelay is above zero, FixedUpdate skips spawning. ZeroStartDelay clears it and
-		// may spawn at once.
+		// While startDelay is above zero, FixedUpdate skips spawning. ZeroStartDelay clears it and,
+		// with the player close, readies the timer so the next step that may spawn spawns at once.
 		if(startDelay > 0) 
 		{
 		    Invoke("ZeroStartDelay", startDelay);
@@ -121,7 +121,7 @@ public class Spawner : Pooler, ResettableForCheckpoint
 		startDelay = 0;
 		if(spawnAtStart && NinjaCloseEnoughForSpawning)
 		{
-			InitiateSpawning();
+			spawnTimer = new Timer(0);
 		}
 	}
 	

@@ -205,6 +205,8 @@ static class BossScene {
 		reborn.upperAxeMover = Mover("Upper Axe", boss.transform, 0.5f);
 		reborn.lowerAxeMover = Mover("Lower Axe", boss.transform, -0.5f);
 		reborn.torsoMotion = Mover("Torso", boss.transform, 0.2f); reborn.damageFlasher = boss.AddComponent<Flasher>();
+		reborn.damageFlasher.spriteRenderers = new System.Collections.Generic.List<SpriteRenderer> { Go("Body", boss.transform).AddComponent<SpriteRenderer>() };
+		reborn.damageFlasher.flashValue = 1;
 		reborn.finalSplit = Go("Final Split", boss.transform).AddComponent<SplitToPieces>();
 		boss.AddComponent<BobcatRebornIntro>().introTarget = Go("Intro Target", null, introX, 1.5f).transform;
 

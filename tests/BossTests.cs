@@ -43,6 +43,20 @@ public class BossTests : GameTest {
 	}
 
 	[Fact]
+	public void TheBobcatLeversPushZonePushesTheAirborneNinjaAndLeavesHisDetectorsAlone() {
+		// Held in the air, his body and wall detector in the zone and his floor detector under it.
+		Ninja ninja = BossScene.Level(0, 3);
+		ninja.GetComponent<Rigidbody2D>().gravityScale = 0;
+		GameObject push = new GameObject("Lever Push");
+		push.transform.position = new Vector3(0, 3.5f, 0);
+		BossScene.Box<BoxCollider2D>(push, 3, 1.6f, true);
+		push.AddComponent<BobcatLeverHack>();
+		EngineHost.Seconds(0.5f);
+		Assert.True(ninja.transform.position.x > 0.5f);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
 	public void BobcatRebornDrivesInAndItsAxeBreaksThreeTargetsRaisingTheWasteThenTheOutroRuns() {
 		Ninja ninja = BossScene.Level(0);
 		BobcatReborn boss = BossScene.BobcatReborn(24, 12, new[] { 9.5f, 1.25f, -6.75f });
@@ -52,9 +66,15 @@ public class BossTests : GameTest {
 
 		Assert.True(BossScene.RunUntil(() => boss.enabled, 5));
 		Assert.InRange(boss.transform.position.x, 11, 13);
+		Material flash = boss.damageFlasher.spriteRenderers[0].material;
+		var flashes = new List<float>();
+		System.Func<bool, bool> seen = done => { flashes.Add(flash.GetFloat("_FlashAmount")); return done; };
 		Assert.True(BossScene.RunUntil(() => boss.hp == 2, 3));
-		Assert.True(BossScene.RunUntil(() => waste(0) > low + 1, 2));
-		Assert.True(BossScene.RunUntil(() => boss.hp == 1, 10));
+		Assert.True(BossScene.RunUntil(() => seen(waste(0) > low + 1), 2));
+		Assert.True(BossScene.RunUntil(() => seen(boss.hp == 1), 10));
+		// Its damage flash goes on, and stays off between flashes (a quarter second is 15 frames).
+		Assert.Contains(1, flashes);
+		Assert.True(flashes.Count(f => f == 0) > 30);
 		Assert.True(BossScene.RunUntil(() => waste(1) > low + 1, 2));
 		BossScene.Walk(ninja, -8);
 		Assert.True(BossScene.RunUntil(() => !boss.gameObject.activeSelf, 10));
@@ -106,12 +126,15 @@ public class BossTests : GameTest {
 		Assert.True(BossScene.RunUntil(() => core.cockpit.fistAnimators[0].GetBool("Start Intro"), 3));
 		Assert.True(BossScene.SideAttackEnds(core) && BossScene.SideAttackEnds(core));
 		Assert.True(BossScene.RunUntil(() => core.target.gameObject.activeSelf, 2));
+		// A pipe wave just before the hit that stops the spin still lets the next wave spawn.
+		core.fists[1].SpawnFromPipes();
 		BossScene.Attack(ninja, core.target);
 		CoreFist upFist = core.cockpit.rightFist;
 		Assert.True(BossScene.RunUntil(() => upFist.fistAnimator.GetBool("Hit"), 5));
 		core.fists[1].StopAiming();
 		upFist.transform.position = new Vector3(upFist.transform.position.x, 10.5f);
 		core.fists[1].SpawnFromPipes();
+		Assert.True(BossScene.RunUntil(() => core.cockpit.pipeSpawners[0].animator.GetBool("Spawning"), 0.5f));
 		Assert.True(BossScene.RunUntil(() => ninja.transform.position.y < 1 && ninja.Grounded, 4));
 		Assert.True(BossScene.SideAttackEnds(core));
 		Assert.True(BossScene.RunUntil(() => core.target.gameObject.activeSelf, 2));
@@ -178,6 +201,27 @@ public class BossTests : GameTest {
 		EngineHost.Seconds(1.1f);
 		Assert.True(outro.key.activeSelf);
 		Assert.True(outro.roofMover.transform.position.y > 4);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ASlimeHandLeavingItsPipeOpensItsFistAndTheMonsterDiesPastASpawnerThatNeverStarted() {
+		BossScene.Level(0);
+		SlimeMonster monster = BossScene.SlimeLevel(new[] { 0f });
+		SlimeHand hand = null;
+		Assert.True(BossScene.RunUntil(() => (hand = (SlimeHand)monster.connectedSpawners[0].Spawns?.FirstOrDefault()) != null, 3));
+		// What the pipe's entrance does: the hand goes in and dwells, and once the far hand is back it retreats.
+		hand.OccupyPipe();
+		EngineHost.Seconds(1);
+		hand.RetreatFromPipe();
+		EngineHost.Seconds(hand.exitPipeAnimationDelay + 0.1f);
+		Assert.False(hand.animator.GetBool("Fist"));
+
+		GameObject later = new GameObject("Later Slime Hand Spawner");
+		later.SetActive(false);
+		monster.connectedSpawners = monster.connectedSpawners.Append(later.AddComponent<SlimeHandSpawner>()).ToArray();
+		BossScene.Signal(monster.gameObject, "Die").Invoke();
+		Assert.True(monster.animator.GetBool("Die"));
 		Assert.Empty(EngineHost.Errors);
 	}
 

@@ -223,11 +223,18 @@ public class EndlessRunTests : GameTest {
 	public void AWorldUpgradedToLevelThreePlacesItsDeeperPiecesAndScoresThreeAKill() {
 		InfiniteDataManager.UpgradeWorld("Sewer");
 		InfiniteDataManager.UpgradeWorld("Sewer");
-		var run = EndlessRun.Load("Sewer");
+		GameObject crate = null;
+		var run = EndlessRun.Load("Sewer", (r, piece) => {
+			if (!crate) crate = EngineHost.Prefab("Crate").AddComponent<Poolable>().gameObject;
+			var odds = Child(piece, "Crate Spawner", 5, 1).AddComponent<OddsSpawner>();
+			(odds.poolPrefab, odds.odds) = (crate.transform, 1);
+		});
 		var walked = new List<string>();
 		for (int i = 0; i < 50; i++) Advance(run, walked);
 		Assert.Contains("Deep Pipe", walked);
 		Assert.Contains("Deep Tunnel", walked);
+		// A piece's odds spawner whose crate has no odds of its own spawns it at the spawner's odds.
+		Assert.Contains(Object.FindObjectsOfType<Poolable>(), p => p.name.StartsWith("Crate") && !p.ReadyForPull);
 		EngineHost.Seconds(1);
 		run.Tap(run.NearestEnemy());
 		Assert.Equal(3, run.score.Score);

@@ -358,7 +358,11 @@ public class StoryPlayTests : GameTest {
 
 	[Fact]
 	public void ASpawnerTakesSlimesFromThePoolAndAKilledSlimeGoesBackToIt() {
-		StoryPlayLevel level = StoryPlayLevel.Load();
+		Spawner waiting = null;
+		StoryPlayLevel level = StoryPlayLevel.Load(l => {
+			waiting = l.Root("Waiting Spawner", 20, 0.5f).AddComponent<Spawner>();
+			(waiting.poolPrefab, waiting.startDelay, waiting.activated) = (l.spawner.poolPrefab, 0.5f, false);
+		});
 		Enemy slime = level.spawner.Spawns[0];
 		Assert.Equal("Slime", slime.transform.parent.name);
 		level.Tap(slime.transform.position);
@@ -374,6 +378,8 @@ public class StoryPlayTests : GameTest {
 		Assert.True(slime.ReadyForPull);
 		Assert.False(slime.gameObject.activeSelf);
 		Assert.Equal(slime.splitToPieces.transform, slime.splitToPieces.bodyParts[0].transform.parent);
+		// A spawner whose start delay ends while it is off spawns nothing.
+		Assert.Empty(waiting.Spawns);
 		Assert.Empty(EngineHost.Errors);
 	}
 
