@@ -21,11 +21,27 @@ public class AdForSpiritsButton : MonoBehaviour
 
 	public float delayForInputEnablingAfterAd = 0.5f;
 
+    private Color buttonImageColor;
+    private Color buttonColor;
+
     void Start()
     {
+        buttonImageColor = buttonImage.color;
+        buttonColor = button.GetComponent<Image>().color;
         if (!Advertisement.isSupported || !Advertisement.IsReady("rewardedVideo"))
         {
             Disable();
+        }
+    }
+
+    void Update()
+    {
+        // An ad still loading when the shop opened enables the button once it is ready.
+        if (!button.interactable && Advertisement.isSupported && Advertisement.IsReady("rewardedVideo"))
+        {
+            buttonImage.color = buttonImageColor;
+            button.GetComponent<Image>().color = buttonColor;
+            button.interactable = true;
         }
     }
 

@@ -1,12 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Removes its object as soon as it starts.
+/// Removes its object as soon as it starts on Android.
 /// </summary>
 public class DestroyOnAndroid : MonoBehaviour
 {
 	void Start ()
 	{
-		Destroy (gameObject);	
+		if (Application.platform == RuntimePlatform.Android)
+			Destroy (gameObject);	
 	}
 }

@@ -18,13 +18,14 @@ public class FacebookLinkOpener : MonoBehaviour {
 		else{
 			Debug.Log("Starting Coroutine");
 			locked = true;
-			StartCoroutine(HandleOpening());
 			timeWhenPressed = Time.realtimeSinceStartup;
+			StartCoroutine(HandleOpening());
 		}
 	}
 	/// <summary>
-	/// Tries the Facebook link first. If the app was not paused, meaning leftApp is still false, it
-	/// falls back to browserLink. A running timeScale unlocks and skips the fallback.
+	/// Tries the Facebook link first and waits up to a second for the app to be paused. If it was
+	/// not, meaning leftApp is still false, it falls back to browserLink. A running timeScale
+	/// unlocks and skips the fallback.
 	/// </summary>
 	IEnumerator HandleOpening(){
 		Debug.Log("Attempting to open Facebook");
@@ -40,9 +41,9 @@ public class FacebookLinkOpener : MonoBehaviour {
 			}
 			else{
 				if(Time.realtimeSinceStartup - timeWhenPressed >= 1f){
-					yield return 0;
+					break;
 				}
-				break;
+				yield return 0;
 			}
 		}
 		Debug.Log("Passed while");

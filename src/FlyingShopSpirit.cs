@@ -120,9 +120,11 @@ public class FlyingShopSpirit : Poolable
 
 	private void HandleTrailDelay ()
 	{
-		// Keeps following the target while the trail fades.
-		Vector3 moveDirection = (target.transform.position - transform.position).normalized;
-		Move (moveDirection);
+		// Keeps following the target, while there is one, as the trail fades.
+		if (target) {
+			Vector3 moveDirection = (target.transform.position - transform.position).normalized;
+			Move (moveDirection);
+		}
 		SmallenTrail ();
 	}
 

@@ -20,7 +20,7 @@ public class GameCenterAchievementsGateway : AchievementGateway
         // Achievement names go through the leaderboard gateway's ID lookup before they are
         // reported.
         achievementID = GameCenterLeaderboardGateway.GetRealLeaderboardID(achievementID);
-        Social.ReportProgress(achievementID, (double)100, (bool result) => {
+        Social.ReportProgress(achievementID, progress, (bool result) => {
             Debug.Log(result ? "Reported achievement" : "Failed to report achievement");
         });
     }

@@ -37,6 +37,8 @@ public abstract class InfinitePowerUp : MonoBehaviour {
 	}
 
 	public void ShutDown(){
+		// A running power-up goes on to its disabling, so Update does not start it again.
+		if(mode == Mode.on) mode = Mode.disabling;
 		StartDisabling();
 		currentLifeTime = 0;
 	}

@@ -45,8 +45,13 @@ public abstract class InfiniteSocialGateway : MonoBehaviour
 
     protected virtual void Awake()
     {
-        // Kept across scene loads; a later Awake on another gateway overwrites instance rather
-        // than destroying the older one.
+        // Kept across scene loads; a gateway made by a later load of its scene goes, and the
+        // first one keeps serving.
+        if (instance)
+        {
+            Destroy(gameObject);
+            return;
+        }
         DontDestroyOnLoad(gameObject);
         instance = this;
 

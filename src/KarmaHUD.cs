@@ -131,14 +131,14 @@ public class KarmaHUD : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only the first spirit of each group adds karma; later ones with an older group number are
+	/// Only the first spirit of each group adds karma; later ones of that group or an older one are
 	/// ignored. Any pending fade-out is cancelled.
 	/// </summary>
 	public void ReceiveSpirit (int group, int karmaAmount)
 	{
 		if (group < nextGroup)
 			return;
-		nextGroup++;
+		nextGroup = group + 1;
 		targetKarma += karmaAmount;
 		state = State.appear;
 		CancelInvoke ();

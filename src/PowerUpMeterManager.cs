@@ -52,7 +52,7 @@ public class PowerUpMeterManager : MonoBehaviour
             float startOffset = -(halfStep * (activeMeters.Count - 1));
             float childPosition = startOffset + step * i;
             // Unscaled time is used so the meters keep moving while the game is paused.
-            float lerpedPosition = Mathf.Lerp(activeMeters[i].transform.localPosition.x, childPosition, moveSpeed * TimeManager.RealDeltaTime);
+            float lerpedPosition = Mathf.Lerp(activeMeters[i].GetComponent<RectTransform>().anchoredPosition.x, childPosition, moveSpeed * TimeManager.RealDeltaTime);
             RectTransform rectTransform = activeMeters[i].GetComponent<RectTransform>();
             rectTransform.anchoredPosition = new Vector2(lerpedPosition, rectTransform.anchoredPosition.y);
         }
@@ -77,7 +77,7 @@ public class PowerUpMeterManager : MonoBehaviour
                     {
                         float refPosition = activeMeters[activeMeters.Count - 1].GetComponent<RectTransform>().anchoredPosition.x;
                         float position = refPosition + step;
-                        rectTransform.anchoredPosition = new Vector2(position, rectTransform.localPosition.y);
+                        rectTransform.anchoredPosition = new Vector2(position, rectTransform.anchoredPosition.y);
                     }
                     activeMeters.Add(meters[i]);
                 }

@@ -46,6 +46,8 @@ public class TimeText : MonoBehaviour {
 		int minutes = (int)(time/60);
 		double precision=time%60;
 		double preciseTime = System.Math.Round(precision*100)*0.01;
+		// Seconds that round up to a full minute carry into the minutes.
+		if(preciseTime>=60){minutes++;preciseTime-=60;}
 		
 		
 		Helpers.Clear(timeTextBuilder);

@@ -13,6 +13,11 @@ public class UnitySocialManager : MonoBehaviour
     
 	void Awake () 
 	{
+		// The manager made by an earlier load of its scene keeps serving; this copy goes.
+		if (instance) {
+			Destroy (gameObject);
+			return;
+		}
 		instance = this;
 
 		DontDestroyOnLoad (gameObject);

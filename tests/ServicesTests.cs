@@ -157,6 +157,9 @@ public class ServicesTests : GameTest {
 		AdForSpiritsButton adButton = BuildAdForSpiritsButton(menu);
 		EngineHost.Frames(1);
 		Assert.True(adButton.button.interactable);
+		// The ad that was still loading when the shop opened is ready now: its button comes back.
+		Assert.True(noAdButton.button.interactable);
+		Assert.Equal(Color.white, noAdButton.buttonImage.color);
 		adButton.WatchAd();
 		adContinue.WatchAd();
 		Assert.False(adContinue.rayCastBlocker.activeSelf);
@@ -246,6 +249,10 @@ public class ServicesTests : GameTest {
 
 		deathScreen.BackToMainMenu();
 		EngineHost.Frames(2);
+		// The manager's scene loaded again makes a second one, which leaves the first to serve alone.
+		Make("Unity Social").AddComponent<UnitySocialManager>();
+		EngineHost.Frames(1);
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<UnitySocialManager>());
 		SocialCore.onRewardClaimed.Invoke(new Dictionary<string, object> { { "RewardSpirits", 500 } });
 		Assert.Equal(8, ActiveShopSpirits());
 		EngineHost.Seconds(1.2f);
@@ -284,8 +291,11 @@ public class ServicesTests : GameTest {
 		Time.timeScale = 0;
 
 		opener.OpenFacebookPage();
+		// The app is given a second to leave for the Facebook app before the browser is tried.
+		EngineHost.Frames(3);
+		Assert.Equal(new[] { opener.facebookLink }, Application.OpenedURLs);
 		if (facebookAppInstalled) opener.gameObject.SendMessage("OnApplicationPause", true);
-		EngineHost.Frames(2);
+		EngineHost.Seconds(1.1f);
 
 		var expected = new List<string> { opener.facebookLink };
 		if (!facebookAppInstalled) expected.Add(opener.browserLink);

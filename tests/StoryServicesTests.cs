@@ -82,6 +82,8 @@ public class StoryServicesTests : GameTest {
 		// An animation event on a boss names its achievement.
 		new GameObject("Boss").AddComponent<AchievementEvent>().ReportAchievement("BOSS_SLAYER");
 		Assert.Equal(100, Social.Progress["BOSS_SLAYER_LIVE"]);
+		AchievementGateway.ReportProgress("COLLECTOR", 40);
+		Assert.Equal(40, Social.Progress["COLLECTOR_LIVE"]);
 
 		for (int i = 0; i < 99; i++) InfiniteDataManager.ReportDeath();
 		Assert.False(Social.Progress.ContainsKey("RAMBO_LIVE"));
