@@ -51,9 +51,9 @@ public class PowerUpMeterManager : MonoBehaviour
             // Three meters at step 100 sit at -100, 0 and 100.
             float startOffset = -(halfStep * (activeMeters.Count - 1));
             float childPosition = startOffset + step * i;
-            // Unscaled time is used so the meters keep moving while the game is paused.
-            float lerpedPosition = Mathf.Lerp(activeMeters[i].GetComponent<RectTransform>().anchoredPosition.x, childPosition, moveSpeed * TimeManager.RealDeltaTime);
             RectTransform rectTransform = activeMeters[i].GetComponent<RectTransform>();
+            // Unscaled time is used so the meters keep moving while the game is paused.
+            float lerpedPosition = Mathf.Lerp(rectTransform.anchoredPosition.x, childPosition, moveSpeed * TimeManager.RealDeltaTime);
             rectTransform.anchoredPosition = new Vector2(lerpedPosition, rectTransform.anchoredPosition.y);
         }
     }

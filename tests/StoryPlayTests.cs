@@ -87,8 +87,7 @@ public class StoryPlayTests : GameTest {
 		Ninja ninja = level.ninja;
 		Enemy slime = level.spawner.Spawns[0];
 		level.Tap(slime.transform.position);
-		for (int i = 0; i < 120 && !ninja.Attacking; i++) EngineHost.Step();
-		Assert.True(ninja.Attacking);
+		Assert.True(BossScene.RunUntil(() => ninja.Attacking, 2));
 
 		ninja.TakeDamage(slime.transform);
 		EngineHost.Seconds(0.5f);
@@ -234,12 +233,7 @@ public class StoryPlayTests : GameTest {
 		// The roller's cog under his floor detector takes him on.
 		level.ninja.transform.parent = null;
 		Input.SetMouse(new Vector3(Screen.width * 0.9f, Screen.height * 0.5f, 0), true);
-		bool carried = false;
-		for (int i = 0; i < 300 && !carried; i++) {
-			EngineHost.Step();
-			carried = level.ninja.OnRotatingPlatform;
-		}
-		Assert.True(carried);
+		Assert.True(BossScene.RunUntil(() => level.ninja.OnRotatingPlatform, 5));
 		Assert.Empty(EngineHost.Errors);
 	}
 
