@@ -71,13 +71,13 @@ public class CharacterSelector : TranslatableElement
         
         // Falls back to the first character when the saved skin matches no name, so characters
         // must not be empty.
-        MenuCharacter initiallyAveragedCharacter = null;
+        MenuCharacter initialCharacter = null;
         for (int i = 0; i < characters.Count; i++)
         {
             if (characters[i].name == skin)
             {
-                initiallyAveragedCharacter = characters[i];
-                selectedCharacter = initiallyAveragedCharacter;
+                initialCharacter = characters[i];
+                selectedCharacter = initialCharacter;
             }
 
             // HandleLocking also returns the level, cached here for UpdateContent.
@@ -90,10 +90,10 @@ public class CharacterSelector : TranslatableElement
             startXPosition = scrollArea.anchoredPosition.x;
         }
 
-        if (!initiallyAveragedCharacter)
-            initiallyAveragedCharacter = characters[0];
+        if (!initialCharacter)
+            initialCharacter = characters[0];
 
-        float characterLocalX = initiallyAveragedCharacter.rectTransform.anchoredPosition.x;
+        float characterLocalX = initialCharacter.rectTransform.anchoredPosition.x;
 
         // Offsets the scroll area by the character's x so that character sits at the origin; for
         // example, origin 0 and character x 300 gives -300.
