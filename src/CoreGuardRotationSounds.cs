@@ -19,8 +19,7 @@ public class CoreGuardRotationSounds : MonoBehaviour {
 		// event manager, so later instances reset to it rather than reading an already shifted
 		// pitch.
 		if (startPitch == null) {
-			AudioComponent component = FindAudioComponent(EventManager.Instance.transform);
-			startPitch = component.Pitch;
+			startPitch = FindAudioComponent(EventManager.Instance.transform).Pitch;
 		}
 		else {
 			SoundManager.ChangeSoundPitch(pitchChangeEvent, startPitch.Value, gameObject);
