@@ -13,7 +13,7 @@ List<Transform> newObjectList = new List<Transform> (pathObjects);newObjectList.
 /// <summary>
 /// Catmull-Rom point at t: p1 when t is 0, approaching p2 as t nears 1.
 /// </summary>
-Vector3 ReturnCatmullRom(float t, Vector3 p0, Vector3 p1, Vector3 p2, Vector3 p3) {Vector3 a = 0.5f * (2f * p1);Vector3 b = 0.5f * (p2 - p0);Vector3 c = 0.5f * (2f * p0 - 5f * p1 + 4f * p2 - p3);Vector3 d = 0.5f * (-p0 + 3f * p1 - 3f * p2 + p3);Vector3 pos = a + (b * t) + (c * t * t) + (d * t * t * t); return pos; }
+Vector3 ReturnCatmullRom(float t, Vector3 p0, Vector3 p1, Vector3 p2, Vector3 p3) {Vector3 a = 0.5f * (2f * p1);Vector3 b = 0.5f * (p2 - p0);Vector3 c = 0.5f * (2f * p0 - 5f * p1 + 4f * p2 - p3);Vector3 d = 0.5f * (-p0 + 3f * p1 - 3f * p2 + p3);return a + (b * t) + (c * t * t) + (d * t * t * t); }
 /// <summary>
 /// Ten steps of 0.1, then a final line closes the segment exactly at p2.
 /// </summary>
