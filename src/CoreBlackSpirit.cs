@@ -21,7 +21,7 @@ public class CoreBlackSpirit : MonoBehaviour {
 	void Start () {
 		// Stays idle until Activate is called.
 		enabled = false;
-		((Renderer)collectableSpirit.trailRenderer).sortingOrder = collectableSpirit.trailLayer;
+		collectableSpirit.trailRenderer.sortingOrder = collectableSpirit.trailLayer;
 	}
 	
 	public void Activate () {
@@ -29,7 +29,7 @@ public class CoreBlackSpirit : MonoBehaviour {
 		startPosition = transform.position;
 		// Offset from start to target; curve values of 0 to 1 move across it.
 		trip = target.position - startPosition;
-		((Behaviour)followTarget).enabled = false;
+		followTarget.enabled = false;
 	}
 
 	private void FixedUpdate () {
@@ -62,6 +62,6 @@ public class CoreBlackSpirit : MonoBehaviour {
 	}
 	
 	public void ActivateCollectableParts() {
-		((Behaviour)collectableSpirit).enabled = true;
+		collectableSpirit.enabled = true;
 	}
 }
