@@ -22,19 +22,17 @@ public class GroundPatcher : MonoBehaviour
     {
         createdObjects = new List<Transform>();
 
-        foreach (GameObject gameObject in Object.FindObjectsOfType<GameObject>())
+        foreach (GameObject sceneObject in Object.FindObjectsOfType<GameObject>())
         {
-            if (gameObject.name != "Ground")
+            if (sceneObject.name != "Ground")
                 continue;
 
-            Transform groundTransform = gameObject.transform;
+            Transform groundTransform = sceneObject.transform;
 
             // Instantiated copies carry the "(Clone)" suffix, so finding one marks the ground as
             // already patched.
-            Transform check = groundTransform.Find(leftEdgePrefab.name + "(Clone)");
-
 			// If there's already an edge, continue.
-            if (check)
+            if (groundTransform.Find(leftEdgePrefab.name + "(Clone)"))
                 continue;
 
             Transform leftEdge = Object.Instantiate(leftEdgePrefab, groundTransform.position, groundTransform.rotation) as Transform;
