@@ -11,16 +11,16 @@ public class IAPShop : MonoBehaviour {
     /// </summary>
     public void Open()
     {
-        GameObject obj = null;
+        GameObject hideObject = null;
 		for (int i = 0; i < menuElements.Length; i++)
         {
             if(menuElements[i].activeSelf)
             {
-                obj = menuElements[i];
+                hideObject = menuElements[i];
                 break;
             }
         }
-        leafTransition.SetHideObject(obj);
+        leafTransition.SetHideObject(hideObject);
         leafTransition.Activate(this.gameObject);
     }
 
