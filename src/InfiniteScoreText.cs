@@ -6,9 +6,9 @@ public class InfiniteScoreText : MonoBehaviour {
     public Text scoreText;
     public Animator animator;
     public float textAnimationSpeed;
-    float startMoney;
-    float currentMoney;
-    int targetMoney;
+    float startScore;
+    float currentScore;
+    int targetScore;
 
     LevelGenerator levelGenerator;
     public float scoreAnimationDelay;
@@ -35,7 +35,7 @@ public class InfiniteScoreText : MonoBehaviour {
 
     void StartAnimatingScore()
     {
-        startMoney = currentMoney;
+        startScore = currentScore;
         // Each gain is worth the world level, but only 1 in challenge mode. World level 3 with one
         // double pending adds 6.
         int scoreToAdd = levelGenerator.WorldLevel;
@@ -46,8 +46,8 @@ public class InfiniteScoreText : MonoBehaviour {
             scoreToAdd *= 2;
             doubleScoresLeft--;
         }
-        targetMoney = targetMoney + scoreToAdd;
-        scoreText.text = targetMoney.ToString();
+        targetScore = targetScore + scoreToAdd;
+        scoreText.text = targetScore.ToString();
         animator.SetTrigger("Gain Score");
     }
 }
