@@ -152,7 +152,7 @@ public class InputManager : MonoBehaviour {
 		}
 	}
 
-	bool NinjaCloseEnoughToHit(float hitX) {
+	bool NinjaFarEnoughFromHit(float hitX) {
 		return Mathf.Abs(hitX - ninja.transform.position.x) >= minDistanceForMove;
 	}
 
