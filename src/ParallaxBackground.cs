@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ParallaxBackground : MonoBehaviour 
 {
-    Vector3 previousNinjaPosition;
+    Vector3 previousCameraPosition;
     public float xSensitivity = 1;
     public float ySensitivity = 1;
 
@@ -10,19 +10,19 @@ public class ParallaxBackground : MonoBehaviour
     {
         // Tracks the camera rather than the ninja; the layer shifts by the camera delta times
         // sensitivity.
-        previousNinjaPosition = Camera.main.transform.position;
+        previousCameraPosition = Camera.main.transform.position;
     }
 
     void FixedUpdate()
     {
-        // evaluate ninja displacement
-        Vector3 ninjaPosition = Camera.main.transform.position;
-        Vector3 ninjaDisplacement = ninjaPosition - previousNinjaPosition;
+        // evaluate camera displacement
+        Vector3 cameraPosition = Camera.main.transform.position;
+        Vector3 cameraDisplacement = cameraPosition - previousCameraPosition;
 
         // displace self on the same direction
-        transform.position += Vector3.up * ninjaDisplacement.y * ySensitivity + Vector3.right * ninjaDisplacement.x * xSensitivity;
+        transform.position += Vector3.up * cameraDisplacement.y * ySensitivity + Vector3.right * cameraDisplacement.x * xSensitivity;
 
         // save the current position for the next fixedupdate
-        previousNinjaPosition = Camera.main.transform.position;
+        previousCameraPosition = Camera.main.transform.position;
     }
 }
