@@ -29,8 +29,8 @@ public class PlatformMoverSounds : MonoBehaviour {
 				if (Mathf.Abs(motion.MotionTime - previousTime) > 0.9f) {
 						Reset();
 				}
-				// Direction 0 plays open sounds. Any other value plays close sounds.
-				if (motion.MotionDirection == 0) {
+				// Direction forward plays open sounds. Any other value plays close sounds.
+				if (motion.MotionDirection == CurveTicker.Direction.forward) {
 						HandleOpenSounds();
 				}
 				else {
