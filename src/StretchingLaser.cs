@@ -13,22 +13,22 @@ public class StretchingLaser : MonoBehaviour
 	void FixedUpdate () 
 	{
 		// Both rays must hit within 40 units, or the laser keeps its last size and position.
-		Vector2? A = HitPoint(castPointOne);
+		Vector2? hitPointOne = HitPoint(castPointOne);
 		
-		if (A == null)
+		if (hitPointOne == null)
 			return;
 			
-		Vector2? B = HitPoint(castPointTwo);
+		Vector2? hitPointTwo = HitPoint(castPointTwo);
 		
-		if (B == null)
+		if (hitPointTwo == null)
 			return;
 			
 		// Placed at the midpoint with x scale = gap + margin, so hits 3 apart with margin 0.5 give
 		// 3.5.
-		float Distance = Vector2.Distance(A.Value, B.Value) + margin;
+		float distance = Vector2.Distance(hitPointOne.Value, hitPointTwo.Value) + margin;
 		
-		transform.localScale = new Vector3(Distance, transform.localScale.y, transform.localScale.z);
-		transform.position = (A.Value + B.Value) * 0.5f;
+		transform.localScale = new Vector3(distance, transform.localScale.y, transform.localScale.z);
+		transform.position = (hitPointOne.Value + hitPointTwo.Value) * 0.5f;
 	}
 	
 	
