@@ -44,8 +44,8 @@ public class TimeText : MonoBehaviour {
 	/// </summary>
 	string TimeAsText(float time){
 		int minutes = (int)(time/60);
-		double precision=time%60;
-		double preciseTime = System.Math.Round(precision*100)*0.01;
+		double seconds=time%60;
+		double preciseTime = System.Math.Round(seconds*100)*0.01;
 		// Seconds that round up to a full minute carry into the minutes.
 		if(preciseTime>=60){minutes++;preciseTime-=60;}
 		
