@@ -14,14 +14,13 @@ public class ToxicWasteRiser : MonoBehaviour {
 	
 	private float startYScale;
 	
-	private Vector3 localStartPosition;
+	private Vector3 startPosition;
 	
 	private int nextMotionIndex=-1;
 	
 	void Start () {
 		startYScale=transform.localScale.y;
-		// The world position is stored here even though the name says local.
-		localStartPosition=transform.position;
+		startPosition=transform.position;
 		// Unparented so the waves are not stretched along with this object's scale.
 		waves.parent=null;
 	}
@@ -36,7 +35,7 @@ public class ToxicWasteRiser : MonoBehaviour {
 		float yDis = newYScale-startYScale;
 		// The position shifts 0.005 units per unit of scale gain, e.g. a gain of 200 moves it up 1
 		// unit.
-		transform.position=localStartPosition+transform.up*yDis*0.005f;
+		transform.position=startPosition+transform.up*yDis*0.005f;
 		
 		scaleMotion.Tick();
 		
