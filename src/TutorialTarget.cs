@@ -31,14 +31,14 @@ public class TutorialTarget : MonoBehaviour
 		}
 		else if(targets.Length > 0)
 		{
-			Vector3 offset = Vector3.zero;
+			Vector3 positionSum = Vector3.zero;
 			foreach(Transform target in targets)
 			{
-				offset += target.position;
+				positionSum += target.position;
 			}
 			
 			// Without followTarget, the marker sits at the average position of targets.
-			Vector3 result = offset / (float)targets.Length;
+			Vector3 result = positionSum / (float)targets.Length;
 			transform.position = new Vector3(result.x, result.y, transform.position.z);
 		}
 
