@@ -84,7 +84,6 @@ public class WorldChanger : TranslatableElement
     {
         get
         {
-            MenuWorld world = ActiveWorld;
             return ActiveWorld.levelUpElements[ActiveWorld.WorldLevel - 1];
         }
     }
@@ -197,7 +196,6 @@ public class WorldChanger : TranslatableElement
 
     public void AnimateUpgradeElement()
     {
-        MenuWorld world = ActiveWorld;
         // Minus two because LevelUp has already raised the level, so the purchased group sits one
         // index below the new level.
         GameObject nextElement = ActiveWorld.levelUpElements[ActiveWorld.WorldLevel - 2].elements[upgradeElementIndex];
