@@ -297,8 +297,7 @@ public class Spawner : Pooler, ResettableForCheckpoint
 	{
 		SoundManager.PlayParentedSound(spawnSound, gameObject);
 		
-        Poolable poolable = SpawnFromPool();
-		Enemy spawn = poolable.GetComponent<Enemy>();
+		Enemy spawn = SpawnFromPool().GetComponent<Enemy>();
         if (rotateSpawn)
             spawn.transform.rotation = transform.rotation;
         spawns.Add(spawn);

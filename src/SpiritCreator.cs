@@ -34,8 +34,7 @@ public class SpiritCreator : Pooler
 			direction = Quaternion.AngleAxis(angle, Vector3.forward) * direction;
 		}
 		
-        Poolable spiritObj = SpawnFromPool();
-		Spirit spirit = spiritObj.GetComponent<Spirit>();
+		Spirit spirit = SpawnFromPool().GetComponent<Spirit>();
 		// Offset 5 units toward negative z from the creator.
 		spirit.transform.position = transform.position - Vector3.forward * 5;
 		spirit.GiveDirection(direction);

@@ -28,8 +28,7 @@ public class ToggleSpriteFlasher : SpriteFlasher
     {
         for(int i = 0; i < sprites.Count; i++)
         {
-            SpriteRenderer sprite = sprites[i];
-            sprite.enabled = value;
+            sprites[i].enabled = value;
         }
     }
 }
