@@ -96,13 +96,13 @@ public class SplitOnDeath : MonoBehaviour
 			// opposite sign to its push.
 			xDirection *= -1;
 			
-			BoxCollider2D collider = part.gameObject.AddComponent<BoxCollider2D>() as BoxCollider2D;
+			BoxCollider2D collider = part.gameObject.AddComponent<BoxCollider2D>();
 			// Shrinks the collider to 80% of the size it got when added.
 			collider.size *= colliderSize;
 			
 			part.gameObject.layer = LayerMask.NameToLayer( "Hit Floor" );
 			
-			Roller roller = part.gameObject.AddComponent<Roller>() as Roller;
+			Roller roller = part.gameObject.AddComponent<Roller>();
 			roller.rotation = Vector3.forward * xDirection * rollSpeed;
 			roller.disableOnImpact = true;
 			

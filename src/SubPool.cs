@@ -29,7 +29,7 @@ public class SubPool : MonoBehaviour
     if(!returner)
     {
       print("New " + prefab.name + " created for pool.");
-      returner = ((Transform)Instantiate(prefab)).GetComponent<Poolable>();
+      returner = Instantiate(prefab).GetComponent<Poolable>();
 
       Pooler pooler = returner.GetComponent<Pooler>();
       if(pooler)
