@@ -1,2 +1,6 @@
-using UnityEngine;using System.Collections;public class CoreGuardAnimationEvents : MonoBehaviour{public CoreGuard coreGuard;
+using UnityEngine;
+using System.Collections;
+
+public class CoreGuardAnimationEvents : MonoBehaviour{
+	public CoreGuard coreGuard;
 }
